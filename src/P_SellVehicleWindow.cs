@@ -104,7 +104,7 @@ public class P_SellVehicleWindow : MonoBehaviour {
     /// </summary>
     void UpdateSellPrice()
     {
-        if (ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.IDLE)
+        if (ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.READY)
         {
             //Visual update of the connected texts elements (UI) 
 			txt_VehicleSellPrice.text = ActiveVehicle.CalculateSellPrice(sb_VehicleSellPriceScrollbar.value).ToString(GameSettings.LocationFormatetNumbers, GameSettings.LocationFormatProvider);

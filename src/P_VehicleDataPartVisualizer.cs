@@ -51,7 +51,7 @@ public class P_VehicleDataPartVisualizer : MonoBehaviour
 
         // Only an idle vehicle gets a live part. While it is removing or repairing, the tile is
         // locked and shows the attached banner.
-        if(ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.IDLE)
+        if(ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.READY)
         {
             ActiveVehiclePart = VD.VehicleParts.Find(x => x.VehiclePartType == VPartType);
             if (ActiveVehiclePart != null)
@@ -93,7 +93,7 @@ public class P_VehicleDataPartVisualizer : MonoBehaviour
         {
             ShowFullRepairedBanner();
         }
-        else if(ActiveVehiclePart.VehiclePartStatus == VehiclePart.vehiclePartStatus.IDLE)
+        else if(ActiveVehiclePart.VehiclePartStatus == VehiclePart.vehiclePartStatus.ATTACHED)
         {
             VehiclePartButton.interactable = true;
             AttachedBanner.SetActive(true);

@@ -124,7 +124,7 @@ public class P_VehiclePartDetachWindow : MonoBehaviour
             VehiclePartReparingStarted.SetActive(true);
             txt_VehiclePartRepairingStartedTimer.text = GameSettings.FormattedTimer(ActiveVehiclePart.VehiclePartRepairing);
         }
-        else if(ActiveVehiclePart.VehiclePartStatus == VehiclePart.vehiclePartStatus.IDLE)
+        else if(ActiveVehiclePart.VehiclePartStatus == VehiclePart.vehiclePartStatus.ATTACHED)
         {
             // A full part offers no action. Below 100 it offers detaching or an instant repair at
             // a fixed energy cost.

@@ -61,6 +61,7 @@ public class Store : StoreBase
 			// The base only moves down, by 0.1 per upgrade, and is clamped to 1..3. The first
 			// upgrade therefore drops the default 6 straight to 3, so later costs grow faster.
 			Storage_UpgradeLogar = Mathf.Clamp(Storage_UpgradeLogar-0.1f,1f,3f);
+			On_StoreUpgraded(this);
 			SA_Singleton<Achievements>.Instance.StoreUpdated();
 		}
 	}

@@ -31,7 +31,7 @@ public class UIC_PrivateLifeBanner : MonoBehaviour {
 		// The banner is reused across items, so without clearing, the previous item's buy, eat or
 		// use call would fire too.
 		btn_PrivateLifeBuy.onClick.RemoveAllListeners ();
-		if (ActivePrivateLife.PrivateLifeType == PrivateLife.PLType.AVAILABLE) {
+		if (ActivePrivateLife.PrivateLifeType == PrivateLife.PLType.BUYABLE) {
 			txt_PrivateLifeButtonText.text = "Buy";
 			btn_PrivateLifeBuy.onClick.AddListener (() => {
 				ActivePrivateLife.PrivateLifeItem_Buy ();

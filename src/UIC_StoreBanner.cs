@@ -65,7 +65,7 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 		// the vehicle count.
 		foreach(Vehicle CV in StoreData.StoreVehicles)
 		{
-			if(CV.VehicleStatus == Vehicle.vehicleStatus.NONE)
+			if(CV.VehicleStatus == Vehicle.vehicleStatus.READY)
 			{
 				Used_Free++;
 			}

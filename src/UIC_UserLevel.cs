@@ -40,12 +40,12 @@ using UnityEngine.EventSystems;
 		/// </summary>
 		void OnScoreSubmited(GP_LeaderboardResult result) {
 
-			SA_Singleton<GooglePlayManager>.instance.LoadPlayerCenteredScores("YOUR_LEADERBOARD_ID", GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 1);
+			SA_Singleton<GooglePlayManager>.instance.LoadPlayerCenteredScores("LEADERBOARD_ID_USER_POINTS", GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 1);
 			
 		}
 
 		void ActionScoreRequestReceived(GooglePlayResult obj) {
-			loadedLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard("YOUR_LEADERBOARD_ID");
+			loadedLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard("LEADERBOARD_ID_USER_POINTS");
 			
 			// The rank text keeps its previous value when the board is not loaded.
 			if(loadedLeaderBoard == null) {

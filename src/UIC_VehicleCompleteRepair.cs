@@ -31,7 +31,7 @@ public class UIC_VehicleCompleteRepair : MonoBehaviour {
 		// Listen on ActiveVehicle EventListeners
 		ActiveVehicle.OnVehicleStatusChange += UpdateCompleteRepairButton;
 
-		if(ActiveVehicle.VehicleStatus==AppEnums.Vehicle_Status.READY){
+		if(ActiveVehicle.VehicleStatus==Vehicle.vehicleStatus.READY){
 			// A ready vehicle with zero or negative repair energy needs nothing, so the button is
 			// disabled.
 			if(ActiveVehicle.getCompleteRepairEnergyValue()<=0){

@@ -33,13 +33,13 @@ using UnityEngine.UI;
 
 			// Selling requires the vehicle and every one of its parts to be READY; a vehicle with
 			// no parts counts as ready.
-			if(ActiveVehicle.VehicleStatus!=AppEnums.Vehicle_Status.READY){
+			if(ActiveVehicle.VehicleStatus!=Vehicle.vehicleStatus.READY){
 				ShowNotSellButton();
 			}else{
 
 				bool allPartsReady = true;
 				foreach(VehiclePart vp in ActiveVehicle.VehicleParts){
-					if(vp.VehiclePartStatus!=AppEnums.Vehicle_Part_Status.READY){
+					if(vp.VehiclePartStatus!=VehiclePart.vehiclePartStatus.ATTACHED){
 						allPartsReady = false;
 						break;
 					}
