@@ -32,14 +32,14 @@ public static class GameScene
         Text tickets = Hud(canvas, mc);
         StoreList(canvas);
         Stores(canvas, mc);
-        Vehicles(canvas, mc);
-        Money(canvas, mc);
+        Vehicles(canvas);
+        Money(canvas);
         PrivateLifePanel(canvas, mc);
         Shop(canvas, mc);
         Invitations(canvas, mc, ads, tickets);
         Languages(canvas);
         // The tutorial looks for the objects to highlight under its parent, the canvas.
-        TutorialController tutorial = Tutorial(canvas, mc);
+        TutorialController tutorial = Tutorial(canvas);
         Btn("TutorialButton", canvas.Find("Menu"), () => tutorial.OpenPanel(true), "Tutorial");
     }
 
@@ -239,7 +239,7 @@ public static class GameScene
 
     // ---------------------------------------------------------------- vehicles
 
-    static void Vehicles(Transform canvas, MC_Game mc)
+    static void Vehicles(Transform canvas)
     {
         // The buyable list.
         P_NewVehicle newVehicle = Panel<P_NewVehicle>("NewVehiclePanel", canvas);
@@ -368,7 +368,7 @@ public static class GameScene
 
     // ---------------------------------------------------------------- money and energy
 
-    static void Money(Transform canvas, MC_Game mc)
+    static void Money(Transform canvas)
     {
         P_NoMoneyEnergy none = Panel<P_NoMoneyEnergy>("NoMoneyEnergyPanel", canvas);
         Fill(none);
@@ -420,7 +420,7 @@ public static class GameScene
 
     // ---------------------------------------------------------------- tutorial
 
-    static TutorialController Tutorial(Transform canvas, MC_Game mc)
+    static TutorialController Tutorial(Transform canvas)
     {
         TutorialController tutorial = Panel<TutorialController>("TutorialPanel", canvas);
         Label(tutorial.transform, "Tutorial", "Title");
@@ -443,7 +443,7 @@ public static class GameScene
             Step("CollectTickets", "Daily bonus", "Collect tickets from a daily bonus box.", 5, "OpenInvitationsButton", "CollectBonus_5Min"),
             Step("OpenTicketCards", "Tire cards", "Spend a ticket on a tire card.", 5, "OpenInvitationsButton", "TireCard1"),
         };
-        CloseAll(tutorial, mc);
+        CloseOwn(tutorial);
         return tutorial;
     }
 

@@ -27,6 +27,7 @@ public static class Play
     public static string Start()
     {
         Host.Reset(typeof(GameController).Assembly);
+        soundsHeard.Clear();
         Host.RegisterScene("Main", StartScene.Build);
         Host.RegisterScene("Game", GameScene.Build);
         SceneManager.LoadScene("Main");
@@ -34,7 +35,23 @@ public static class Play
         return Screen();
     }
 
+    /// <summary>
+    /// Runs one command line and returns what the player sees. An exception from the game is
+    /// reported as the editor's console would, and play goes on.
+    /// </summary>
     public static string Run(string commandLine)
+    {
+        try
+        {
+            return Command(commandLine);
+        }
+        catch (Exception e)
+        {
+            return "Exception: " + e.GetType().Name + ": " + e.Message + "\n" + Screen();
+        }
+    }
+
+    static string Command(string commandLine)
     {
         string[] words = commandLine.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
@@ -167,26 +184,42 @@ public static class Play
         {
             foreach (MethodInfo method in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                ContextMenu entry = method.GetCustomAttribute<ContextMenu>();
-                if (entry == null)
-                    continue;
-                if (string.Equals(entry.menuItem, item, StringComparison.OrdinalIgnoreCase))
+                foreach (ContextMenu entry in method.GetCustomAttributes<ContextMenu>())
                 {
-                    method.Invoke(behaviour, null);
-                    return null;
+                    if (string.Equals(entry.menuItem, item, StringComparison.OrdinalIgnoreCase))
+                    {
+                        method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+                        return null;
+                    }
+                    items.Append(" \"").Append(entry.menuItem).Append('"');
                 }
-                items.Append(" \"").Append(entry.menuItem).Append('"');
             }
         }
         return items.Length == 0 ? objectName + " has no context menu.\n" : "Menu items of " + objectName + ":" + items + "\n";
     }
 
-    /// <summary>The text screen and, under it, the dialogs waiting for an answer.</summary>
+    /// <summary>
+    /// The text screen and, under it, the sounds played since the last screen (the speaker's
+    /// stand-in) and the dialogs waiting for an answer.
+    /// </summary>
     public static string Screen()
     {
         StringBuilder screen = new StringBuilder(Host.Print());
+        List<string> sounds = new List<string>();
+        foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+        {
+            int heard;
+            soundsHeard.TryGetValue(source, out heard);
+            for (int i = heard; i < source.PlayedClips.Count; i++)
+                sounds.Add(source.PlayedClips[i] == null ? "(none)" : source.PlayedClips[i].name);
+            soundsHeard[source] = source.PlayedClips.Count;
+        }
+        if (sounds.Count > 0)
+            screen.Append("Sounds: ").Append(string.Join(", ", sounds)).Append('\n');
         foreach (AndroidDialog dialog in AndroidDialog.Open)
             screen.Append("Dialog \"").Append(dialog.Title).Append("\": ").Append(dialog.Message).Append(" [yes/no]\n");
         return screen.ToString();
     }
+
+    static readonly Dictionary<AudioSource, int> soundsHeard = new Dictionary<AudioSource, int>();
 }

@@ -22,13 +22,15 @@ public class GameController : MonoBehaviour
 	private Text NewBuyableVehiclesTimerText;
 	private float NewBuyableVehiclesCountdown;
 	private bool NewBuyableVehiclesCountdownStarted;
+	private bool ContinuedGame;
 
 	void Awake()
 	{
 		StoreBase.OnNewVehicleBuy += RemoveBuyableVehicle;
 		UserBase.OnNoMoreVehiclesToBuy += StartNewBuyableVehiclesCountdown;
 
-		if(PlayerPrefs.GetInt("ContinueOldGame", 0) == 1 && LoadGame())
+		ContinuedGame = PlayerPrefs.GetInt("ContinueOldGame", 0) == 1 && LoadGame();
+		if(ContinuedGame)
 		{
 			foreach(Store S in User.currentUser.UserStores)
 				foreach(Vehicle V in S.StoreVehicles)
@@ -43,6 +45,9 @@ public class GameController : MonoBehaviour
 
 	void Start()
 	{
+		// Restored once every listener has subscribed in Awake, so the HUD shows the loaded values.
+		if(ContinuedGame)
+			RestoreUserValues();
 		User.currentUser.InitializeUserStores();
 
 		if(User.currentUser.LastLoginDate != JaldeRexTime.GetFormattedTime())
@@ -50,8 +55,7 @@ public class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Loads the save file. Money, energy, tickets and points are kept out of the XML, so they come
-	/// back from PlayerPrefs, where SaveGame keeps them encrypted.
+	/// Loads the save file; money, energy, tickets and points follow in RestoreUserValues.
 	/// </summary>
 	bool LoadGame()
 	{
@@ -69,12 +73,19 @@ public class GameController : MonoBehaviour
 			foreach(Vehicle V in S.StoreVehicles)
 				foreach(VehiclePart VP in V.VehicleParts)
 					VP.setAttachedToVehicle(V);
+		return true;
+	}
 
+	/// <summary>
+	/// Money, energy, tickets and points are kept out of the XML, so they come back from
+	/// PlayerPrefs, where SaveGame keeps them encrypted.
+	/// </summary>
+	void RestoreUserValues()
+	{
 		User.currentUser.UserMoney = AesEncryptor.DecryptInt(PlayerPrefs.GetString("userMoney"));
 		User.currentUser.UserEnergy = AesEncryptor.DecryptInt(PlayerPrefs.GetString("userEnergy"));
 		User.currentUser.UserTickets = AesEncryptor.DecryptInt(PlayerPrefs.GetString("userTickets"));
 		User.currentUser.UserPoints = AesEncryptor.DecryptInt(PlayerPrefs.GetString("userPoints"));
-		return true;
 	}
 
 	void SaveGame()

@@ -315,7 +315,20 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(b.GetType(), message, args.Length);
             if (m != null)
-                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
+                Call(m, b, args);
+        }
+
+        /// <summary>As in Unity, an exception from a script is logged and the player goes on.</summary>
+        static void Call(MethodInfo m, Object target, object[] args)
+        {
+            try
+            {
+                m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
         }
 
         // ---- invokes and destroys --------------------------------------------------------
@@ -337,7 +350,7 @@ namespace UnityEngine
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + timer.target.GetType().Name + "." + timer.method + " couldn't be called.");
                 else
-                    m.Invoke(timer.target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    Call(m, timer.target, null);
             }
         }
 
