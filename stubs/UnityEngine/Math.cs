@@ -173,7 +173,6 @@ namespace UnityEngine
         public static int FloorToInt(float f) => (int)Math.Floor(f);
 
         public static float Log(float f) => (float)Math.Log(f);
-        public static float Log(float f, float p) => (float)Math.Log(f, p);
 
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int value) => Math.Abs(value);
