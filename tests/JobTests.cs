@@ -190,13 +190,7 @@ public class JobTests
     [Fact]
     public void Job08_NewBuyableVehicles_CountdownWhenNoneLeft_NewBatchForEnergy()
     {
-        NewGame();
-        Store("Alpha");
-        Videos(11);
-        Convert(4, 2);
-        OpenBuyable();
-        for (int i = 0; i < 6; i++)
-            Run("tap btn_VehicleBuyButton", "tap BuyWithMoneyButton");
+        FullStore();
         Assert.Equal(6, S.StoreVehicles.Count);
         Assert.Empty(Controller.BuyableVehicles);
         Assert.False(Shown("VehicleBannerPrefab"));

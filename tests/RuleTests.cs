@@ -114,13 +114,7 @@ public class RuleTests
     [Fact]
     public void StoreFull_OpensWarning_WhoseButtonLeadsToUpgradeTab()
     {
-        NewGame();
-        Store("Alpha");
-        Videos(11);
-        Convert(4, 2);
-        OpenBuyable();
-        for (int i = 0; i < 6; i++)
-            Run("tap btn_VehicleBuyButton", "tap BuyWithMoneyButton");
+        FullStore();
         int money = U.UserMoney;
         Run("tap AddNewBuyableVehiclesButton", "tap btn_VehicleBuyButton");
         Vehicle next = Controller.BuyableVehicles[0];

@@ -111,6 +111,18 @@ static class G
         return v;
     }
 
+    /// <summary>A new game whose store "Alpha" holds six bought vehicles (full), its buyable list open.</summary>
+    public static void FullStore()
+    {
+        NewGame();
+        Store("Alpha");
+        Videos(11);
+        Convert(4, 2);
+        OpenBuyable();
+        for (int i = 0; i < 6; i++)
+            Run("tap btn_VehicleBuyButton", "tap BuyWithMoneyButton");
+    }
+
     public static VehiclePart Worst(Vehicle v) => v.VehicleParts.OrderBy(p => p.VehiclePartCondition).First();
 
     public static string Wait(double seconds) =>
