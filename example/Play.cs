@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -109,18 +108,13 @@ public static class Play
             case "resume":
                 Host.Pause(false);
                 break;
-            case "menu":
-                string menu = RunMenu(name, rest);
-                if (menu != null)
-                    return menu;
-                break;
             case "quit":
                 Host.Quit();
                 break;
             case "show":
                 break;
             default:
-                return "Unknown command: " + command + ". Commands: tap, type, wait, key escape, dialog yes|no, gift, pause, resume, menu, quit, show.\n";
+                return "Unknown command: " + command + ". Commands: tap, type, wait, key escape, dialog yes|no, gift, pause, resume, quit, show.\n";
         }
         if (Ended)
             return "The game has quit.\n";
@@ -168,34 +162,6 @@ public static class Play
         else
             return name + " takes no typing.\n";
         return null;
-    }
-
-    /// <summary>
-    /// The editor's context menu on an object's components, e.g. "menu AdminTests Add Random
-    /// Money" or "menu Canvas Change Language to German" on the start screen.
-    /// </summary>
-    static string RunMenu(string objectName, string item)
-    {
-        GameObject go = objectName == null ? null : Host.FindAny(objectName);
-        if (go == null)
-            return "No object named " + objectName + ".\n";
-        StringBuilder items = new StringBuilder();
-        foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
-        {
-            foreach (MethodInfo method in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                foreach (ContextMenu entry in method.GetCustomAttributes<ContextMenu>())
-                {
-                    if (string.Equals(entry.menuItem, item, StringComparison.OrdinalIgnoreCase))
-                    {
-                        method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
-                        return null;
-                    }
-                    items.Append(" \"").Append(entry.menuItem).Append('"');
-                }
-            }
-        }
-        return items.Length == 0 ? objectName + " has no context menu.\n" : "Menu items of " + objectName + ":" + items + "\n";
     }
 
     /// <summary>
