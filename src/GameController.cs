@@ -34,7 +34,11 @@ public class GameController : MonoBehaviour
 		{
 			foreach(Store S in User.currentUser.UserStores)
 				foreach(Vehicle V in S.StoreVehicles)
+				{
 					V.checkIfSellingStarted();
+					foreach(VehiclePart VP in V.VehicleParts)
+						VP.checkIfTimerStarted();
+				}
 		}
 		else
 		{

@@ -27,6 +27,27 @@ public class VehiclePart
 	private DateTime Countdown_VehiclePartAttaching;
 	private DateTime Countdown_VehiclePartRepairing;
 	
+	/// <summary>
+	/// The deadlines are saved in the same format as a vehicle's sale deadline, so a part still
+	/// detaching or repairing goes on after loading.
+	/// </summary>
+	[XmlElement("Countdown_VehiclePartDetachingString")]
+	public string Countdown_VehiclePartDetachingString{
+		get{
+			return Countdown_VehiclePartDetaching.ToString("yyyy-MM-dd HH:mm:ss");
+		}set{
+			Countdown_VehiclePartDetaching = DateTime.Parse(value);
+		}
+	}
+	[XmlElement("Countdown_VehiclePartRepairingString")]
+	public string Countdown_VehiclePartRepairingString{
+		get{
+			return Countdown_VehiclePartRepairing.ToString("yyyy-MM-dd HH:mm:ss");
+		}set{
+			Countdown_VehiclePartRepairing = DateTime.Parse(value);
+		}
+	}
+	
 	public TimeSpan VehiclePartDetaching;
 	public TimeSpan VehiclePartAttaching;
 	public TimeSpan VehiclePartRepairing;
@@ -133,6 +154,14 @@ public class VehiclePart
 			Debug.Log("VehiclePartStatus already Detached: "+VehiclePartStatus+" ");
 			
 		}	
+	}
+	
+	/// <summary>
+	/// Resumes a part that is already DETACHING or REPAIRING, for example after loading.
+	/// </summary>
+	public void checkIfTimerStarted(){
+		if(VehiclePartStatus==vehiclePartStatus.DETACHING || VehiclePartStatus==vehiclePartStatus.REPAIRING)
+			CustomClassUpdate.OnUpdate += VehiclePartUpdate;
 	}
 	
 	void VehiclePartUpdate(){
