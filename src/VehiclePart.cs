@@ -115,6 +115,7 @@ public class VehiclePart
 					User.currentUser.AddUserPoints(GameSettings.Points_VehiclePart_InstantRepairing);
 					User.currentUser.increaseVehiclePartRepairCount();
 					Achievements.Instance.VehiclePart_Repaired();
+					attachedToVehicle.VehicleStatus = Vehicle.vehicleStatus.READY;
 				}
 			}
 		}
