@@ -22,6 +22,13 @@ public class P_BuyableVehicleDataVisualizer : MonoBehaviour {
     {
         txt_VehicleName.text = VData.VehicleType.ToString();
 
+        // Both buttons get the shown vehicle and its price text whatever the money and energy, so
+        // a tap on a disabled button reaches this vehicle's own purchase check.
+        BuyWithEnergyButton.transform.Find("Text").GetComponent<Text>().text = VData.EnergyBuyPrice.ToString();
+        BuyWithEnergyButton.GetComponent<UIC_BuyVehicleEnergyButton>().BuyVehicle = VData;
+        BuyWithMoneyButton.transform.Find("Text").GetComponent<Text>().text = VData.BuyPrice.ToString(GameSettings.LocationFormatetNumbers, GameSettings.LocationFormatProvider);
+        BuyWithMoneyButton.GetComponent<UIC_BuyVehicleMoneyButton>().BuyVehicle = VData;
+
         // The energy button is hidden if energy purchase is not allowed, and shown disabled when
         // energy is short.
         if (!VData.BuyableWithEnergy)
@@ -32,10 +39,6 @@ public class P_BuyableVehicleDataVisualizer : MonoBehaviour {
         {
             BuyWithEnergyButton.SetActive(true);
             BuyWithEnergyButton.GetComponent<Button>().interactable = true;
-            BuyWithEnergyButton.transform.Find("Text").GetComponent<Text>().text = VData.EnergyBuyPrice.ToString();
-            // The target vehicle is assigned only when affordable, so a disabled button keeps its
-            // previous price text and vehicle.
-            BuyWithEnergyButton.GetComponent<UIC_BuyVehicleEnergyButton>().BuyVehicle = VData;
         }
         else
         {
@@ -43,13 +46,10 @@ public class P_BuyableVehicleDataVisualizer : MonoBehaviour {
             BuyWithEnergyButton.GetComponent<Button>().interactable = false;
         }
 
-        // The money button is never hidden, only made non-interactive; price text and target
-        // change only when affordable.
+        // The money button is never hidden, only made non-interactive.
         if (User.currentUser.UserMoney >= VData.BuyPrice)
         {
             BuyWithMoneyButton.GetComponent<Button>().interactable = true;
-            BuyWithMoneyButton.transform.Find("Text").GetComponent<Text>().text = VData.BuyPrice.ToString(GameSettings.LocationFormatetNumbers, GameSettings.LocationFormatProvider);
-            BuyWithMoneyButton.GetComponent<UIC_BuyVehicleMoneyButton>().BuyVehicle = VData;
         }
         else
         {
