@@ -39,12 +39,14 @@ public class UIC_PrivateLifeBanner : MonoBehaviour {
 		} else
 		if (ActivePrivateLife.PrivateLifeType == PrivateLife.PLType.EATABLE) {
 			txt_PrivateLifeButtonText.text = "Eat";
+			txt_PrivateLifePrice.text = ActivePrivateLife.Price_Eat.ToString (GameSettings.LocationFormatetNumbers, GameSettings.LocationFormatProvider);
 			btn_PrivateLifeBuy.onClick.AddListener (() => {
 				ActivePrivateLife.PrivateLifeItem_Eat ();
 			});
 		} else
 		if (ActivePrivateLife.PrivateLifeType == PrivateLife.PLType.USEABLE) {
 			txt_PrivateLifeButtonText.text = "Use";
+			txt_PrivateLifePrice.text = ActivePrivateLife.Price_Use.ToString (GameSettings.LocationFormatetNumbers, GameSettings.LocationFormatProvider);
 			btn_PrivateLifeBuy.onClick.AddListener (() => {
 				ActivePrivateLife.PrivateLifeItem_Use ();
 			});
