@@ -21,7 +21,7 @@ public class Panels : MonoBehaviour
     private XTweenPosition XTP;
     private RectTransform RT;
 
-    private static List<GameObject> lastOpenedPanels = new List<GameObject>();
+    private List<GameObject> lastOpenedPanels = new List<GameObject>();
 
     public virtual void Awake()
     {
@@ -92,7 +92,7 @@ public class Panels : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            // Escape closes this panel only when it is the last one opened.
+            // Escape closes this panel only when it is the last entry in its list.
             if (lastOpenedPanels.Count > 0)
             {
                 if (lastOpenedPanels[lastOpenedPanels.Count - 1] == gameObject)

@@ -6,11 +6,13 @@ using UnityEngine;
 /// </summary>
 public class XTweenPosition : MonoBehaviour
 {
-    public Vector3 from;
+    /// <summary>Setting a new start, even mid-slide, starts the slide over from there.</summary>
+    public Vector3 from { get { return start; } set { start = value; elapsed = 0f; } }
     public Vector3 to;
     public float duration = 1f;
     public AnimationCurve animationCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
 
+    private Vector3 start;
     private float elapsed;
 
     void OnEnable()
