@@ -15,14 +15,10 @@ public class AndroidDialog {
 
 	public string Title { get; private set; }
 	public string Message { get; private set; }
-	public string Yes { get; private set; }
-	public string No { get; private set; }
 
-	private AndroidDialog(string title, string message, string yes, string no) {
+	private AndroidDialog(string title, string message) {
 		Title = title;
 		Message = message;
-		Yes = yes;
-		No = no;
 	}
 
 	public static AndroidDialog Create(string title, string message) {
@@ -30,7 +26,7 @@ public class AndroidDialog {
 	}
 
 	public static AndroidDialog Create(string title, string message, string yes, string no) {
-		AndroidDialog dialog = new AndroidDialog(title, message, yes, no);
+		AndroidDialog dialog = new AndroidDialog(title, message);
 		Open.Add(dialog);
 		return dialog;
 	}

@@ -6,13 +6,10 @@ using UnityEngine;
 public class GoogleProductTemplate {
 	public string SKU;
 	public string LocalizedPrice;
-	public string Title;
 }
 
 public class GooglePurchaseTemplate {
 	public string SKU;
-	public string OrderId;
-	public GooglePurchaseState PurchaseState;
 }
 
 public class AndroidInventory {
@@ -21,17 +18,11 @@ public class AndroidInventory {
 
 public class BillingResult {
 	public readonly bool IsSuccess;
-	public readonly string Message;
 	public readonly GooglePurchaseTemplate Purchase;
 
-	public BillingResult(bool isSuccess, string message, GooglePurchaseTemplate purchase) {
+	public BillingResult(bool isSuccess, GooglePurchaseTemplate purchase) {
 		IsSuccess = isSuccess;
-		Message = message;
 		Purchase = purchase;
-	}
-
-	public bool IsFailure {
-		get { return !IsSuccess; }
 	}
 }
 
@@ -45,35 +36,24 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public static event Action<BillingResult> ActionBillingSetupFinished;
 	public static event Action<BillingResult> ActionProductPurchased;
 
-	private class StoreItem {
-		public readonly string Price;
-		public readonly string Title;
-
-		public StoreItem(string price, string title) {
-			Price = price;
-			Title = title;
-		}
-	}
-
 	private class PendingPurchase {
 		public string SKU;
 		public bool Approved;
 	}
 
-	// What the store sells, by SKU.
-	private readonly Dictionary<string, StoreItem> storePrices = new Dictionary<string, StoreItem> {
-		{ "energypack1", new StoreItem("$0.99", "Energy Pack 1") },
-		{ "energypack2", new StoreItem("$1.99", "Energy Pack 2") },
-		{ "energypack3", new StoreItem("$4.99", "Energy Pack 3") },
-		{ "bigenergypack", new StoreItem("$9.99", "Big Energy Pack") },
-		{ "megaenergypack", new StoreItem("$19.99", "Mega Energy Pack") },
+	// What the store sells: the price by SKU.
+	private readonly Dictionary<string, string> storePrices = new Dictionary<string, string> {
+		{ "energypack1", "$0.99" },
+		{ "energypack2", "$1.99" },
+		{ "energypack3", "$4.99" },
+		{ "bigenergypack", "$9.99" },
+		{ "megaenergypack", "$19.99" },
 	};
 
 	private readonly List<string> registeredSkus = new List<string>();
 	private readonly AndroidInventory inventory = new AndroidInventory();
 	private readonly Queue<PendingPurchase> pendingPurchases = new Queue<PendingPurchase>();
 	private bool approveNextPurchase;
-	private int lastOrderNumber;
 
 	public static AndroidInAppPurchaseManager Client {
 		get { return Instance; }
@@ -97,17 +77,16 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	private void FinishLoadStore() {
 		inventory.Products.Clear();
 		foreach (string sku in registeredSkus) {
-			StoreItem item;
-			if (!storePrices.TryGetValue(sku, out item)) {
+			string price;
+			if (!storePrices.TryGetValue(sku, out price)) {
 				continue;
 			}
 			GoogleProductTemplate product = new GoogleProductTemplate();
 			product.SKU = sku;
-			product.LocalizedPrice = item.Price;
-			product.Title = item.Title;
+			product.LocalizedPrice = price;
 			inventory.Products.Add(product);
 		}
-		ActionBillingSetupFinished?.Invoke(new BillingResult(true, "Billing set up: " + inventory.Products.Count + " products", null));
+		ActionBillingSetupFinished?.Invoke(new BillingResult(true, null));
 	}
 
 	/// <summary>Starts the purchase flow; next frame the outcome arrives through ActionProductPurchased.</summary>
@@ -132,19 +111,8 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		PendingPurchase pending = pendingPurchases.Dequeue();
 		GooglePurchaseTemplate purchase = new GooglePurchaseTemplate();
 		purchase.SKU = pending.SKU;
-		BillingResult result;
-		if (!storePrices.ContainsKey(pending.SKU ?? string.Empty)) {
-			purchase.PurchaseState = GooglePurchaseState.CANCELED;
-			result = new BillingResult(false, "Item unavailable: " + pending.SKU, purchase);
-		} else if (!pending.Approved) {
-			purchase.PurchaseState = GooglePurchaseState.CANCELED;
-			result = new BillingResult(false, "Payment was not completed for " + pending.SKU, purchase);
-		} else {
-			lastOrderNumber++;
-			purchase.OrderId = "order_" + lastOrderNumber;
-			purchase.PurchaseState = GooglePurchaseState.PURCHASED;
-			result = new BillingResult(true, "Purchase completed: " + pending.SKU, purchase);
-		}
-		ActionProductPurchased?.Invoke(result);
+		// Paid only for an item the store sells and a purchase a test approved.
+		bool paid = storePrices.ContainsKey(pending.SKU ?? string.Empty) && pending.Approved;
+		ActionProductPurchased?.Invoke(new BillingResult(paid, purchase));
 	}
 }

@@ -17,7 +17,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 	private readonly List<string> leaderboardOrder = new List<string>();
 	private readonly Dictionary<string, GPAchievement> achievements = new Dictionary<string, GPAchievement>();
 	private readonly List<GPGameRequest> pendingRequests = new List<GPGameRequest>();
-	private int lastRequestNumber;
 
 	private static bool IsConnected {
 		get { return GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED; }
@@ -32,16 +31,16 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 		}
 		GPLeaderBoard board;
 		if (!leaderboards.TryGetValue(leaderboardId, out board)) {
-			board = new GPLeaderBoard(leaderboardId);
+			board = new GPLeaderBoard();
 			leaderboards.Add(leaderboardId, board);
 			leaderboardOrder.Add(leaderboardId);
 		}
 		board.SetScore(score);
-		ActionScoreSubmited?.Invoke(new GP_LeaderboardResult(leaderboardId, true));
+		ActionScoreSubmited?.Invoke(new GP_LeaderboardResult(true));
 	}
 
 	public void LoadPlayerCenteredScores(string leaderboardId, GPBoardTimeSpan timeSpan, GPCollectionType collection, int maxResults) {
-		ActionScoresListLoaded?.Invoke(new GP_LeaderboardResult(leaderboardId, IsConnected));
+		ActionScoresListLoaded?.Invoke(new GP_LeaderboardResult(IsConnected));
 	}
 
 	/// <summary>The board for an id that has a submitted score, else null.</summary>
@@ -70,7 +69,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 	public GPAchievement GetAchievement(string achievementId) {
 		GPAchievement achievement;
 		if (!achievements.TryGetValue(achievementId, out achievement)) {
-			achievement = new GPAchievement(achievementId);
+			achievement = new GPAchievement();
 			achievements.Add(achievementId, achievement);
 		}
 		return achievement;
@@ -110,12 +109,9 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 	/// list is announced.
 	/// </summary>
 	public void ReceiveGift(string sender) {
-		lastRequestNumber++;
 		GPGameRequest request = new GPGameRequest();
-		request.id = "request_" + lastRequestNumber;
 		request.sender = sender;
 		request.type = GPGameRequestType.TYPE_GIFT;
-		request.payload = "TICKET_PAYLOAD";
 		pendingRequests.Add(request);
 		ActionPendingGameRequestsDetected?.Invoke(new List<GPGameRequest>(pendingRequests));
 	}

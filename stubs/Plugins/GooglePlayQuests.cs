@@ -10,7 +10,6 @@ using UnityEngine;
 public class GP_Quest {
 	public string Id;
 	public string Name;
-	public string Description;
 	public GP_QuestState State = GP_QuestState.STATE_OPEN;
 	/// <summary>Owned by the game, which adds to it; the quest service keeps its own count.</summary>
 	public long CurrentProgress;
@@ -49,6 +48,8 @@ public class GooglePlayQuests : SA_Singleton<GooglePlayQuests> {
 	private readonly List<GP_Quest> quests = new List<GP_Quest>();
 	// The service's own progress per quest id; GP_Quest.CurrentProgress belongs to the game.
 	private readonly Dictionary<string, long> progress = new Dictionary<string, long>();
+	private const string KeyPrefix = "GPQuest_";
+	private bool restored;
 
 	public GooglePlayQuests() {
 		quests.Add(MakeQuest(GPSID.quest_collect_100_tires, 100, "10"));
@@ -60,15 +61,32 @@ public class GooglePlayQuests : SA_Singleton<GooglePlayQuests> {
 		GP_Quest quest = new GP_Quest();
 		quest.Id = id;
 		quest.Name = "Collect " + target + " Tires";
-		quest.Description = "Collect " + target + " tires in the tire card game (event " + GPSID.event_tires_collected + ").";
 		quest.State = GP_QuestState.STATE_OPEN;
 		quest.TargetProgress = target;
 		quest.RewardData = new string[] { energyReward };
 		return quest;
 	}
 
+	/// <summary>The first load restores what Google Play keeps on its side (PlayerPrefs here).</summary>
 	public void LoadQuests(GP_QuestSortOrder sortOrder) {
+		if (!restored) {
+			restored = true;
+			foreach (GP_Quest quest in quests) {
+				string[] kept = PlayerPrefs.GetString(KeyPrefix + quest.Id).Split(' ');
+				if (kept.Length == 3) {
+					quest.State = (GP_QuestState)int.Parse(kept[0]);
+					quest.AcceptedTimestamp = long.Parse(kept[1]);
+					quest.CurrentProgress = progress[quest.Id] = long.Parse(kept[2]);
+				}
+			}
+		}
 		OnQuestsLoaded?.Invoke(new GooglePlayResult(true));
+	}
+
+	/// <summary>"state accepted progress", written at once as the service would.</summary>
+	private void Keep(GP_Quest quest) {
+		PlayerPrefs.SetString(KeyPrefix + quest.Id, (int)quest.State + " " + quest.AcceptedTimestamp + " " + progress[quest.Id]);
+		PlayerPrefs.Save();
 	}
 
 	public List<GP_Quest> GetQuests() {
@@ -85,6 +103,7 @@ public class GooglePlayQuests : SA_Singleton<GooglePlayQuests> {
 		open.State = GP_QuestState.STATE_ACCEPTED;
 		open.AcceptedTimestamp = Math.Max(1L, new DateTimeOffset(UnbiasedTime.Instance.Now()).ToUnixTimeMilliseconds());
 		progress[open.Id] = 0;
+		Keep(open);
 		OnQuestsAccepted?.Invoke(new GP_QuestResult(open, true));
 	}
 
@@ -103,6 +122,9 @@ public class GooglePlayQuests : SA_Singleton<GooglePlayQuests> {
 			progress[quest.Id] = reached;
 			if (reached >= quest.TargetProgress) {
 				quest.State = GP_QuestState.STATE_COMPLETED;
+			}
+			Keep(quest);
+			if (quest.State == GP_QuestState.STATE_COMPLETED) {
 				Debug.Log("GooglePlayQuests: quest completed: " + quest.Name);
 				OnQuestsCompleted?.Invoke(new GP_QuestResult(quest, true));
 			}

@@ -10,10 +10,7 @@ public class GooglePlayResult {
 }
 
 public class GP_LeaderboardResult : GooglePlayResult {
-	public readonly string LeaderboardId;
-
-	public GP_LeaderboardResult(string leaderboardId, bool isSucceeded) : base(isSucceeded) {
-		LeaderboardId = leaderboardId;
+	public GP_LeaderboardResult(bool isSucceeded) : base(isSucceeded) {
 	}
 }
 
@@ -27,25 +24,15 @@ public class GooglePlayGiftRequestResult {
 
 /// <summary>A gift or wish another player sent to this one.</summary>
 public class GPGameRequest {
-	public string id;
 	public string sender;
 	public GPGameRequestType type;
-	public string payload;
 }
 
 public class GPScore {
-	public readonly string LeaderboardId;
-	public readonly long LongScore;
 	public readonly int Rank;
-	public readonly GPBoardTimeSpan TimeSpan;
-	public readonly GPCollectionType Collection;
 
-	public GPScore(string leaderboardId, long score, int rank, GPBoardTimeSpan timeSpan, GPCollectionType collection) {
-		LeaderboardId = leaderboardId;
-		LongScore = score;
+	public GPScore(int rank) {
 		Rank = rank;
-		TimeSpan = timeSpan;
-		Collection = collection;
 	}
 }
 
@@ -54,12 +41,7 @@ public class GPScore {
 /// so the rank is always 1.
 /// </summary>
 public class GPLeaderBoard {
-	public readonly string Id;
 	private long score;
-
-	public GPLeaderBoard(string id) {
-		Id = id;
-	}
 
 	public long Score {
 		get { return score; }
@@ -70,18 +52,13 @@ public class GPLeaderBoard {
 	}
 
 	public GPScore GetCurrentPlayerScore(GPBoardTimeSpan timeSpan, GPCollectionType collection) {
-		return new GPScore(Id, score, 1, timeSpan, collection);
+		return new GPScore(1);
 	}
 }
 
 public class GPAchievement {
-	public readonly string Id;
 	public GPAchievementState State = GPAchievementState.STATE_HIDDEN;
 	public int CurrentSteps;
-
-	public GPAchievement(string id) {
-		Id = id;
-	}
 
 	/// <summary>True once the achievement is revealed or unlocked.</summary>
 	public bool IsOpen {

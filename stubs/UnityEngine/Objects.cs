@@ -20,8 +20,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID() => instanceId;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         internal static bool IsNull(Object o) => (object)o == null || o.destroyed;
@@ -78,8 +76,6 @@ namespace UnityEngine
             root.owner.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) => Engine.Clone(original);
-
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 
         /// <summary>Components (or game objects) of the type on active objects of the scene.</summary>
@@ -107,13 +103,11 @@ namespace UnityEngine
             return typed;
         }
 
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            Object[] found = FindObjectsOfType(type);
-            return found.Length > 0 ? found[0] : null;
+            Object[] found = FindObjectsOfType(typeof(T));
+            return found.Length > 0 ? (T)found[0] : null;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 
     /// <summary>A node of the scene: a name, a tag, an active flag and a list of components.
@@ -126,8 +120,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         string tagValue = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -136,8 +128,6 @@ namespace UnityEngine
             components.Add(rt);
             Engine.scene.Add(this);
         }
-
-        public GameObject gameObject => this;
 
         public Transform transform => (Transform)components[0];
 
@@ -191,29 +181,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in components)
-                if (c is T t)
-                    found.Add(t);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         /// <summary>Depth first, this object included; inactive objects only when asked.</summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -258,19 +225,7 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public T GetComponent<T>() => owner.GetComponent<T>();
-
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
     }
@@ -304,8 +259,6 @@ namespace UnityEngine
         /// <summary>Calls the method of that name after the given seconds of game clock.</summary>
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
 
-        public void CancelInvoke() => Engine.CancelInvokes(this, null);
-
         public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
     }
 
@@ -321,17 +274,9 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
-        public void SetParent(Transform parent) => SetParent(parent, true);
-
-        public void SetParent(Transform parent, bool worldPositionStays) => Engine.Reparent(this, parent);
-
-        public int childCount => children.Count;
+        public void SetParent(Transform parent) => Engine.Reparent(this, parent);
 
         public Transform GetChild(int index)
         {
@@ -385,7 +330,7 @@ namespace UnityEngine
     /// <summary>The transform of every game object: a size and a few stored offsets.</summary>
     public sealed class RectTransform : Transform
     {
-        public enum Edge { Left, Right, Top, Bottom }
+        public enum Edge { Left, Top }
 
         public Vector2 sizeDelta { get; set; }
 
@@ -398,7 +343,7 @@ namespace UnityEngine
         /// <summary>Stores the size along the edge's axis; the inset is ignored and nothing moves.</summary>
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
-            if (edge == Edge.Left || edge == Edge.Right)
+            if (edge == Edge.Left)
                 sizeDelta = new Vector2(size, sizeDelta.y);
             else
                 sizeDelta = new Vector2(sizeDelta.x, size);

@@ -337,7 +337,7 @@ namespace UnityEngine
             invokes.Add(new Timer { target = target, method = method, due = Now + seconds });
 
         internal static void CancelInvokes(MonoBehaviour target, string method) =>
-            invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+            invokes.RemoveAll(i => ReferenceEquals(i.target, target) && i.method == method);
 
         static void RunDueInvokes()
         {
@@ -382,13 +382,7 @@ namespace UnityEngine
             {
                 List<Behaviour> list = SubtreeBehaviours(go);
                 foreach (Behaviour b in list)
-                {
-                    if (b.enabledState)
-                    {
-                        b.enabledState = false;
-                        Send(b, "OnDisable");
-                    }
-                }
+                    Disable(b);
                 foreach (Behaviour b in list)
                     if (b.awoken && !b.destroyed)
                         Send(b, "OnDestroy");
@@ -401,11 +395,7 @@ namespace UnityEngine
                     return; // a transform goes only with its game object
                 if (c is Behaviour b)
                 {
-                    if (b.enabledState)
-                    {
-                        b.enabledState = false;
-                        Send(b, "OnDisable");
-                    }
+                    Disable(b);
                     if (b.awoken)
                         Send(b, "OnDestroy");
                 }
@@ -417,6 +407,14 @@ namespace UnityEngine
                 obj.destroyed = true;
             }
             invokes.RemoveAll(i => i.target.destroyed);
+        }
+
+        static void Disable(Behaviour b)
+        {
+            if (!b.enabledState)
+                return;
+            b.enabledState = false;
+            Send(b, "OnDisable");
         }
 
         static void MarkDestroyed(Transform t)
@@ -668,16 +666,7 @@ namespace UnityEngine
                 Engine.HostCall(Engine.Frame);
         }
 
-        /// <summary>Taps the first visible object of that name; false if there is none.</summary>
-        public static bool Tap(string name)
-        {
-            GameObject go = Find(name);
-            if (go == null)
-                return false;
-            Tap(go);
-            return true;
-        }
-
+        /// <summary>Taps the object: its click handlers, or those of its nearest ancestor that has some.</summary>
         public static void Tap(GameObject go) => Engine.HostCall(() => Engine.Click(go));
 
         /// <summary>Input.GetKeyUp(key) is true during the next frame only.</summary>

@@ -19,17 +19,11 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width => 1080;
-        public static int height => 1920;
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
     }
 
     public static class Input
@@ -43,10 +37,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
         public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
     }
 
     public static class Application
@@ -123,11 +114,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) => Values[key] = value ?? "";
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
         public static void DeleteKey(string key) => Values.Remove(key);
-
-        public static void DeleteAll() => Values.Clear();
 
         public static void Save()
         {
@@ -168,8 +155,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         static Object Load(string path, Type type)
         {
             string full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
@@ -199,8 +184,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-
         public TextAsset(string text)
         {
             this.text = text;
@@ -217,8 +200,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public AudioClip() { }
-
         public AudioClip(string name)
         {
             this.name = name;
@@ -259,28 +240,6 @@ namespace UnityEngine
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute() { }
-        public SpaceAttribute(float height) { }
     }
 }
 

@@ -21,8 +21,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => runtime.Add(call);
 
-        public void RemoveListener(UnityAction call) => runtime.Remove(call);
-
         public void RemoveAllListeners() => runtime.Clear();
 
         public void AddPersistentListener(UnityAction call) => persistent.Add(call);
@@ -36,23 +34,17 @@ namespace UnityEngine.Events
         }
     }
 
+    /// <summary>Listeners added in code only.</summary>
     public class UnityEvent<T0> : UnityEventBase
     {
-        readonly List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
         readonly List<UnityAction<T0>> runtime = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => runtime.Add(call);
 
-        public void RemoveListener(UnityAction<T0> call) => runtime.Remove(call);
-
         public void RemoveAllListeners() => runtime.Clear();
-
-        public void AddPersistentListener(UnityAction<T0> call) => persistent.Add(call);
 
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> call in persistent.ToArray())
-                call(arg0);
             foreach (UnityAction<T0> call in runtime.ToArray())
                 call(arg0);
         }
