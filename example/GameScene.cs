@@ -353,6 +353,7 @@ public static class GameScene
         P_SellVehicleWindow sell = Add<P_SellVehicleWindow>("SellWindow", parent);
         sell.Container = Obj("SellWindowContainer", sell.transform, 1000, 500);
         Fill(sell, sell.Container.transform);
+        sell.SellButton.onClick.AddPersistentListener(sell.DisableContainer);
         Label(sell.SellButton.transform, "StartSelling");
         Label(sell.InstantSellButton.transform, "InstantSell");
         Nest(sell.InstantSellButton, sell.txt_VehicleInstantSellEnergyValue);

@@ -622,6 +622,13 @@ namespace UnityEngine
             InputField input = go.GetComponent<InputField>();
             if (input != null)
                 line.Append(" [input \"").Append(OneLine(input.text)).Append("\"]");
+            Image image = go.GetComponent<Image>();
+            Color32 colour = image != null ? image.color : Color.white;
+            if (colour.r != 255 || colour.g != 255 || colour.b != 255)
+                line.Append($" [colour {colour.r:X2}{colour.g:X2}{colour.b:X2}]");
+            // What the game blinks (its XTweenBlink, which this assembly doesn't know) shows highlighted.
+            if (go.components.Any(c => c is Behaviour b && b.enabled && c.GetType().Name == "XTweenBlink"))
+                line.Append(" [highlighted]");
             return line.ToString();
         }
 
