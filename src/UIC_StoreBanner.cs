@@ -61,8 +61,7 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 		int Used_Selling		= 0;
 		int Used_Free			= 0;
 
-		// Vehicles in any other status are not counted, so the four totals can sum to less than
-		// the vehicle count.
+		// Each of the four statuses has its own count, so the four totals sum to the vehicle count.
 		foreach(Vehicle CV in StoreData.StoreVehicles)
 		{
 			if(CV.VehicleStatus == Vehicle.vehicleStatus.READY)

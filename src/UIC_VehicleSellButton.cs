@@ -31,8 +31,8 @@ using UnityEngine.UI;
 			ActiveVehicle.OnVehicleStatusChange += UpdateSellButton;
 
 
-			// Selling requires the vehicle and every one of its parts to be READY; a vehicle with
-			// no parts counts as ready.
+			// Selling requires the vehicle to be READY and every one of its parts to be ATTACHED; a
+			// vehicle with no parts counts as ready.
 			if(ActiveVehicle.VehicleStatus!=Vehicle.vehicleStatus.READY){
 				ShowNotSellButton();
 			}else{

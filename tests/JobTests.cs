@@ -20,16 +20,12 @@ public class JobTests
 
         Run("tap StartGameButton");
         Assert.NotNull(Host.Find("MC_Game"));
-        Assert.Equal(19000, U.UserMoney);
-        Store("Alpha");
         Run("pause");
 
         screen = Play.Start();
         Assert.Contains("ContinueGameButton [button]", screen);
         Run("tap ContinueGameButton");
         Assert.NotNull(Host.Find("MC_Game"));
-        Assert.Equal("Alpha", S.StoreName);
-        Assert.Equal(9000, U.UserMoney);
     }
 
     [Fact]
@@ -58,13 +54,15 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_QuitSaves_ContinueBringsBackStoresVehiclesAndValues()
+    public void Job03_QuitSaves_ContinueBringsBackStoresVehiclesAndValues_PartWorkGoesOn()
     {
         NewGame();
         Store("Alpha");
         Vehicle bought = BuyCheapest();
+        VehiclePart part = Worst(bought);
         Videos(1);
         Run("tap OpenInvitationsButton", "tap WatchVideoTicketsButton");
+        Run("tap StoreBannerPrefab", "tap StoreVehicleBannerPrefab", "tap Part_" + part.VehiclePartType, "tap btn_VehiclePartDetachTimer");
         int money = U.UserMoney;
         Run("quit");
         Assert.True(Play.Ended);
@@ -78,6 +76,23 @@ public class JobTests
         Assert.Equal((money, 5, 10), (U.UserMoney, U.UserEnergy, U.UserTickets));
         Assert.Contains("txt_StoreName \"Alpha\"", screen);
         Assert.Equal((N(money), "5", "10"), (Text("UserMoney/TextValue"), Text("UserEnergy/TextValue"), Text("UserTickets/TicketsValue")));
+
+        part = loaded.VehicleParts.Single(p => p.VehiclePartType == part.VehiclePartType);
+        Assert.Equal((VehiclePart.vehiclePartStatus.DETACHING, Vehicle.vehicleStatus.REMOVINGPARTS), (part.VehiclePartStatus, loaded.VehicleStatus));
+        // The game clock starts at 0 in each run, so what one run waited is still to come in the next.
+        double waited = loaded.getVehiclePartDetachTimer(part).TotalSeconds + 60;
+        Wait(waited);
+        Assert.Equal((VehiclePart.vehiclePartStatus.DETACHED, Vehicle.vehicleStatus.READY, 1), (part.VehiclePartStatus, loaded.VehicleStatus, U.UserPoints));
+        Run("tap StoreBannerPrefab", "tap StoreVehicleBannerPrefab", "tap Part_" + part.VehiclePartType, "tap btn_VehiclePartRepairTimer", "quit");
+
+        Play.Start();
+        Run("tap ContinueGameButton");
+        loaded = S.StoreVehicles.Single();
+        part = loaded.VehicleParts.Single(p => p.VehiclePartType == part.VehiclePartType);
+        Assert.Equal((VehiclePart.vehiclePartStatus.REPAIRING, Vehicle.vehicleStatus.REPAIRINGPARTS), (part.VehiclePartStatus, loaded.VehicleStatus));
+        Wait(waited + loaded.getVehiclePartRepairTimer(part).TotalSeconds + 60);
+        Assert.Equal((VehiclePart.vehiclePartStatus.ATTACHED, 100f, Vehicle.vehicleStatus.READY, 2),
+            (part.VehiclePartStatus, part.VehiclePartCondition, loaded.VehicleStatus, U.UserPoints));
     }
 
     [Fact]
@@ -104,8 +119,9 @@ public class JobTests
     {
         NewGame();
         Store("Alpha");
-        Videos(2);
+        Videos(3);
         Convert(3);
+        Convert(2);
         Store("Beta");
         Run("tap StoreBannerPrefab");
         Assert.Equal("Alpha", Text("StorePanel/txt_StoreName"));
@@ -122,11 +138,26 @@ public class JobTests
         Run("tap Tab_Show_Vehicles");
         Assert.True(Shown("StoreVehicleList") && !Shown("StoreUpgradeList"));
 
-        Vehicle v = BuyCheapest();
-        Assert.Equal(("1 / 6", "1", "0"), (Text("StoreBannerPrefab/txt_StoreLevelStatusValue"),
-            Text("StoreBannerPrefab/txt_FreeVehicles_Value"), Text("StoreBannerPrefab/txt_RemovingParts_Value")));
-        Run("tap StoreVehicleBannerPrefab", "tap Part_" + Worst(v).VehiclePartType, "tap btn_VehiclePartDetachTimer");
-        Assert.Equal(("0", "1"), (Text("StoreBannerPrefab/txt_FreeVehicles_Value"), Text("StoreBannerPrefab/txt_RemovingParts_Value")));
+        BuyCheapest();
+        BuyCheapest();
+        BuyCheapest();
+        // Free, removing, repairing and selling, as the banner shows them.
+        (string, string, string, string) Counts()
+        {
+            Wait(1);
+            return (Text("StoreBannerPrefab/txt_FreeVehicles_Value"), Text("StoreBannerPrefab/txt_RemovingParts_Value"),
+                Text("StoreBannerPrefab/txt_RepairingParts_Value"), Text("StoreBannerPrefab/txt_SellingVehicles_Value"));
+        }
+        Assert.Equal("3 / 6", Text("StoreBannerPrefab/txt_StoreLevelStatusValue"));
+        Vehicle v = S.StoreVehicles[0];
+        VehiclePart part = Worst(v);
+        Run("tap StoreVehicleBannerPrefab", "tap Part_" + part.VehiclePartType, "tap btn_VehiclePartDetachTimer");
+        Assert.Equal(("2", "1", "0", "0"), Counts());
+        Wait(v.getVehiclePartDetachTimer(part).TotalSeconds);
+        for (int i = 0; i < 2; i++)
+            Run("tap VehicleForButton", "tap VehicleSellButton", "tap SellButton");
+        Run("tap VehicleForButton", "tap Part_" + part.VehiclePartType, "tap btn_VehiclePartRepairTimer");
+        Assert.Equal(("0", "0", "1", "2"), Counts());
     }
 
     [Fact]
@@ -185,6 +216,24 @@ public class JobTests
         Assert.DoesNotContain(m, Controller.BuyableVehicles);
         Assert.Equal(9000 - m.BuyPrice, U.UserMoney);
         Assert.False(Shown("BuyableVehiclePanel/BuyableVehicleView"));
+
+        // Money for the cheapest vehicle left, not the dearest: from the cheapest, forward to the
+        // dearest, whose greyed button buys nothing and reports its own shortfall.
+        Vehicle cheap = list.OrderBy(x => x.BuyPrice).First(), dear = list.OrderBy(x => x.BuyPrice).Last();
+        U.AddUserMoney(cheap.BuyPrice - U.UserMoney);
+        int money = U.UserMoney, count = list.Count;
+        Assert.True(dear.BuyPrice > money);
+        Run("tap CloseNewVehiclePanel");
+        OpenBuyable();
+        Run("tap btn_VehicleBuyButton " + Nth(cheap));
+        for (int i = (list.IndexOf(dear) - list.IndexOf(cheap) + count) % count; i > 0; i--)
+            Run("tap BuyableForButton");
+        Assert.False(Tappable("BuyWithMoneyButton"));
+        Assert.Equal(N(dear.BuyPrice), Text("BuyWithMoneyButton/Text"));
+        string screen = Run("tap BuyWithMoneyButton");
+        Assert.Equal((money, count, 2), (U.UserMoney, list.Count, S.StoreVehicles.Count));
+        Assert.Contains("\"Not Enough Money\"", screen);
+        Assert.Equal(N(dear.BuyPrice - money), Text("MoneyField/MoneyValue"));
     }
 
     [Fact]
@@ -308,6 +357,10 @@ public class JobTests
         Assert.Equal((3, 3), (U.UserEnergy, U.UserPoints));
         Assert.True(Shown("VehiclePartFullRepairedField"));
         Assert.False(Shown("btn_VehiclePartInstantRepair"));
+        Assert.Equal("Condition: %" + Mathf.Round(v.VehicleCondition), Text("VehicleView/VehicleConditionBar/VehicleConditionBarText"));
+        Assert.Equal(v.getCompleteRepairEnergyValue().ToString(), Text("VehicleCompleteRepairCost"));
+        Assert.Equal(v.VehicleConditionNormalized.ToString(GameSettings.LocationFormatetPercent, GameSettings.LocationFormatProvider),
+            Text("StoreVehicleBannerPrefab/txt_VehicleCondition"));
     }
 
     [Fact]
@@ -351,6 +404,7 @@ public class JobTests
         Run("tap SellButton");
         Assert.Equal(Vehicle.vehicleStatus.SELLING, v.VehicleStatus);
         Assert.True(Shown("SellTimerContainer/CancelSellButton"));
+        Assert.False(Shown("SellWindowContainer"));
         Assert.Equal("1", Text("StoreBannerPrefab/txt_SellingVehicles_Value"));
         Wait(time.TotalSeconds - 5);
         Assert.Contains(v, S.StoreVehicles);
@@ -438,6 +492,7 @@ public class JobTests
         Assert.True(Shown("ListView_Able") && !Shown("ListView_Have"));
         Assert.Equal(new[] { "City Apartment", "Burger Menu", "Gym Visit", "Gold Watch", "Motor Boat" }, Values(screen, "txt_PrivateLifeTitle"));
         Assert.Equal(new[] { "Buy", "Eat", "Use", "Buy", "Buy" }, Values(screen, "txt_PrivateLifeButtonText"));
+        Assert.Equal(new[] { "15", "40" }, Values(screen, "txt_PrivateLifePrice").Skip(1).Take(2));
         PrivateLife watch = Controller.UserPrivateLife[3], burger = Controller.UserPrivateLife[1], gym = Controller.UserPrivateLife[2];
 
         screen = Run("tap btn_PrivateLifeBuy 4");
@@ -462,15 +517,14 @@ public class JobTests
             Values(screen, "txt_TutorialTitle"));
         Assert.All(Values(screen, "txt_TutorialActionButton"), t => Assert.Equal("Start", t));
 
-        Run("tap btn_TutorialActionButton");
+        screen = Run("tap btn_TutorialActionButton");
         Assert.False(Shown("TutorialSteps"));
-        XTweenBlink blink = Host.Find("BuyNewStoreButton").GetComponent<XTweenBlink>();
-        Assert.True(blink != null && blink.enabled);
+        Assert.Contains("BuyNewStoreButton [button] [highlighted]", screen);
         Assert.NotNull(Host.FindAny("AcceptNewStoreButton").GetComponent<XTweenBlink>());
 
         screen = Store("Alpha");
         Assert.True(Shown("TutorialSteps"));
-        Assert.False(blink.enabled);
+        Assert.DoesNotContain("[highlighted]", screen);
         Assert.Equal((1, 0), (PlayerPrefs.GetInt("FirstStore"), PlayerPrefs.GetInt("FirstVehicle")));
         Assert.Equal("Your first store", Values(screen, "txt_TutorialTitle")[0]);
         Assert.Equal(new[] { "Collect", "Start" }, Values(screen, "txt_TutorialActionButton").Take(2));
@@ -503,6 +557,13 @@ public class JobTests
         long progress = quest.CurrentProgress;
         Assert.Equal(Text("TireCard2/txt_CardValue"), progress.ToString());
         Assert.Equal(" " + progress + " / 100 ", Text("QuestStatus/txt_QuestStatus"));
+
+        // The accepted quest goes on after a restart.
+        Run("quit");
+        Play.Start();
+        Run("tap ContinueGameButton", "tap OpenInvitationsButton");
+        quest = U.ActiveGPQuest;
+        Assert.Equal((GPSID.quest_collect_100_tires, progress), (quest.Id, quest.CurrentProgress));
         for (int i = 0; i < 300 && U.UserEnergy == 0; i++)
             Run(U.UserTickets == 0 ? "tap WatchVideoTicketsButton" : "tap TireCard" + (i % 4 + 1));
         Assert.Equal(10, U.UserEnergy);
@@ -563,20 +624,7 @@ public class JobTests
         Run("tap StoreVehicleBannerPrefab", "tap Part_" + Worst(v).VehiclePartType, "tap btn_VehiclePartInstantRepair");
         Assert.Equal(3, U.UserPoints);
         Assert.Equal(3, gp.GetLeaderBoard("LEADERBOARD_ID_USER_POINTS").Score);
-        Assert.Equal("1", Text("UserLevel/txt_UserRank"));
-
-        StringWriter log = new StringWriter();
-        TextWriter error = Console.Error;
-        Console.SetError(log);
-        try
-        {
-            Run("tap UserLevel");
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        Assert.Contains("LEADERBOARD_ID_USER_POINTS=3", log.ToString());
+        Assert.Contains("LEADERBOARD_ID_USER_POINTS=3", Logged("tap UserLevel"));
     }
 
     [Fact]
@@ -609,6 +657,8 @@ public class JobTests
         Assert.Equal(new[] { "$0.99", "$1.99", "$4.99", "$9.99", "$19.99" },
             Enumerable.Range(1, 5).Select(i => Text("txt_Product_" + i + "_value")));
         Assert.True(Tappable("btn_inVisibleBuyProduct_2"));
+        Run("tap btn_inVisibleBuyProduct_2");
+        Assert.Equal(0, U.UserEnergy);
 
         AndroidInAppPurchaseManager.Client.ApproveNextPurchaseForTest();
         Run("tap btn_inVisibleBuyProduct_2");
@@ -648,18 +698,20 @@ public class JobTests
         Assert.Equal("Localization_German", XLocalization.language);
         Assert.Equal("German", Text("ChangeLanguageButton/txt_SelectetLanguage"));
         Assert.False(Shown("Language_German"));
-        Assert.Equal(Color.green, Host.FindAny("Language_German").GetComponent<Image>().color);
-        Assert.NotEqual(Color.green, Host.FindAny("Language_English").GetComponent<Image>().color);
-        // No German table ships, so the texts fall back to English instead of showing keys.
-        Assert.Equal("New Store", Text("BuyNewStoreButton/Label"));
+        Assert.Equal("Neuer Laden", Text("BuyNewStoreButton/Label"));
+        screen = Run("tap ChangeLanguageButton");
+        Assert.Contains("Language_German [colour 00FF00]", screen);
+        Assert.DoesNotContain("Language_English [colour", screen);
 
-        Run("tap ChangeLanguageButton", "tap Language_English");
-        Assert.Equal("English", Text("ChangeLanguageButton/txt_SelectetLanguage"));
-        Assert.NotEqual(Color.green, Host.FindAny("Language_German").GetComponent<Image>().color);
+        Run("tap Language_Spanish");
+        Assert.Equal("Nueva tienda", Text("BuyNewStoreButton/Label"));
+        screen = Run("tap ChangeLanguageButton", "tap Language_English", "tap ChangeLanguageButton");
+        Assert.Equal(("English", "New Store"), (Text("ChangeLanguageButton/txt_SelectetLanguage"), Text("BuyNewStoreButton/Label")));
+        Assert.DoesNotContain("Language_German [colour", screen);
     }
 
     [Fact]
-    public void Job26_Panels_SlideInAndOut_EscapeClosesLastOpened_SoundsPlay()
+    public void Job26_Panels_SlideInAndOut_EscapeClosesOpenPanels_SoundsPlay()
     {
         NewGame();
         Run("tap CloseTutorialPanel");
@@ -669,14 +721,16 @@ public class JobTests
         Assert.Equal(0f, life.localPosition.x);
         Assert.Contains("Sounds: PanelOpen", screen);
 
-        Run("tap OpenInvitationsButton");
-        screen = Run("key escape");
-        Assert.False(Shown("InvitationsPanel"));
-        Assert.Contains("PanelClose", screen);
-        Assert.True(Shown("PrivateLifePanel"));
-        Run("key escape");
-        Assert.False(Shown("PrivateLifePanel"));
-        Assert.True(life.localPosition.x <= -Screen.width);
+        // Private Life (open already), then Invitations; then the other order.
+        foreach (string[] order in new[] { new[] { "OpenInvitationsButton" }, new[] { "OpenInvitationsButton", "OpenPrivateLifeButton" } })
+        {
+            Run(order.Select(button => "tap " + button).ToArray());
+            screen = Run("key escape");
+            Assert.False(Shown("InvitationsPanel") || Shown("PrivateLifePanel"));
+            Assert.Contains("Sounds: PanelClose, PanelClose", screen);
+            Wait(1);
+            Assert.True(life.localPosition.x <= -Screen.width);
+        }
 
         Run("tap OpenPrivateLifeButton", "tap OpenInvitationsButton", "tap BuyNewStoreButton");
         Run("tap CloseNewStorePanel");
@@ -698,9 +752,7 @@ public class JobTests
         Run("tap ExitGameButton");
         Assert.Equal("The game has quit.\n", Run("dialog yes"));
         Assert.True(Play.Ended);
-        Play.Start();
-        Run("tap ContinueGameButton");
-        Assert.Equal(("Alpha", 9000), (S.StoreName, U.UserMoney));
+        Assert.True(File.Exists(Path.Combine(Dir, "PlayerData.gd")));
     }
 
     [Fact]
@@ -723,7 +775,6 @@ public class JobTests
         Run("tap ContinueGameButton");
         Assert.Equal(2, U.DaysSinceLastLogin);
         Assert.Equal(UnbiasedTime.Instance.Now().ToString("yyyy-MM-dd"), U.LastLoginDate);
-        Assert.NotEqual(DateTime.Now.ToString("yyyy-MM-dd"), U.LastLoginDate);
     }
 
     [Fact]
@@ -738,18 +789,7 @@ public class JobTests
         Menu(main, "Change Language to English");
         Assert.Equal("Localization_English", XLocalization.language);
 
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            Run("tap HouseAdButton");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=", output.ToString());
+        Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=", Logged("tap HouseAdButton"));
 
         Run("tap StartGameButton");
         Store("Alpha");

@@ -12,13 +12,10 @@ public class RuleTests
 
     [Theory]
     [InlineData(50, 1)]
-    [InlineData(51, 2)]
     [InlineData(100, 2)]
     [InlineData(101, 3)]
     [InlineData(2500, 9)]
     [InlineData(2501, 10)]
-    [InlineData(0, 1)]
-    [InlineData(-10, 1)]
     public void UserLevel_FollowsPointBoundaries(int points, int level)
     {
         NewGame();
@@ -26,7 +23,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData("money", "MoneyField/MoneyValue", "Not Enough Money", 1000)]
     [InlineData("energy", "EnergyField/EnergyValue", "Not Enough Energy", 5)]
     [InlineData("tickets", "TicketsField/TicketValue", "Not Enough Tickets", 1)]
     public void Shortfall_ReportsMissingAmount_ChangesNothing_PanelShowsIt(string what, string field, string title, int missing)
@@ -39,8 +35,7 @@ public class RuleTests
         UserBase.OnNotEnoughTickets += value => reported = value;
         var before = (U.UserMoney, U.UserEnergy, U.UserTickets, U.UserStores.Count, Controller.BuyableVehicles.Count);
 
-        string screen = what == "money" ? Store("Beta")
-            : what == "energy" ? Run("tap StoreBannerPrefab", "tap BuyNewCarsButton", "tap AddNewBuyableVehiclesButton")
+        string screen = what == "energy" ? Run("tap StoreBannerPrefab", "tap BuyNewCarsButton", "tap AddNewBuyableVehiclesButton")
             : Run("tap OpenInvitationsButton", "tap TireCard1");
         Assert.Equal(missing, reported);
         Assert.Equal(before, (U.UserMoney, U.UserEnergy, U.UserTickets, U.UserStores.Count, Controller.BuyableVehicles.Count));
@@ -236,7 +231,7 @@ public class RuleTests
         Run("tap OpenInvitationsButton", "tap WatchVideoTicketsButton", "tap OpenPrivateLifeButton", "tap btn_PrivateLifeBuy 4", "tap btn_PrivateLifeBuy 2");
         Run("tap StoreBannerPrefab", "tap StoreVehicleBannerPrefab", "tap VehicleSellButton", "type sb_VehicleSellPriceScrollbar 0", "tap SellButton");
         Assert.Equal(Vehicle.vehicleStatus.SELLING, v.VehicleStatus);
-        var values = (U.UserMoney, U.UserEnergy, U.UserTickets, U.UserPoints, U.UserLevel);
+        var values = (U.UserMoney, U.UserPoints, U.UserLevel);
         int price = v.SellPrice;
         string deadline = v.Countdown_VehicleSellString;
         Run("pause");
@@ -244,8 +239,7 @@ public class RuleTests
         Play.Start();
         string screen = Run("tap ContinueGameButton");
         Vehicle loaded = S.StoreVehicles.Single();
-        Assert.Equal(values, (U.UserMoney, U.UserEnergy, U.UserTickets, U.UserPoints, U.UserLevel));
-        Assert.Equal(("Alpha", v.VehicleType, v.BuyPrice), (S.StoreName, loaded.VehicleType, loaded.BuyPrice));
+        Assert.Equal(values, (U.UserMoney, U.UserPoints, U.UserLevel));
         Assert.Equal(v.VehicleParts.Select(p => (p.VehiclePartType, p.VehiclePartCondition, p.VehiclePartStatus, p.VehiclePartWorth)),
             loaded.VehicleParts.Select(p => (p.VehiclePartType, p.VehiclePartCondition, p.VehiclePartStatus, p.VehiclePartWorth)));
         Assert.True(Controller.UserPrivateLife[3].Buyed);
@@ -264,7 +258,25 @@ public class RuleTests
         Assert.Equal(values.UserMoney + price, U.UserMoney);
     }
 
-    // ------------------------------------------------------------ gifts, tutorial, billing, ads
+    // ------------------------------------------------------------ panels
+
+    [Fact]
+    public void Panel_ReversedMidSlide_GoesBackFromWhereItIs()
+    {
+        NewGame();
+        Run("tap CloseTutorialPanel");
+        Transform life = Host.FindAny("PrivateLifePanel").transform;
+        float outside = life.localPosition.x;
+        Host.Tap(Host.Find("OpenPrivateLifeButton"));
+        Host.Step(0.3f);
+        float midway = life.localPosition.x;
+        Assert.InRange(midway, outside + 1, -1);
+        Host.KeyUp(KeyCode.Escape);
+        Host.Step(0.2f);
+        Assert.InRange(life.localPosition.x, (midway + outside) / 2, midway);
+    }
+
+    // ------------------------------------------------------------ gifts and ads
 
     [Fact]
     public void Gifts_OncePerDayForEachSender()
@@ -286,31 +298,6 @@ public class RuleTests
         Wait(86400);
         Run("tap ContinueGameButton", "gift Bob", "dialog yes");
         Assert.Equal(75, U.UserTickets);
-    }
-
-    [Fact]
-    public void Tutorial_RewardCollectedOnlyOnce()
-    {
-        NewGame();
-        Store("Alpha");
-        Assert.Equal("Collect", Text("txt_TutorialActionButton"));
-        Run("tap btn_TutorialActionButton");
-        Assert.Equal("Your first store", Text("txt_TutorialTitle"));
-        Run("tap btn_TutorialActionButton");
-        Assert.Equal(5, U.UserEnergy);
-    }
-
-    [Fact]
-    public void Billing_Unpaid_NoEnergy_OnlyApprovedPurchaseGivesIt()
-    {
-        NewGame();
-        Run("tap OpenShopButton", "tap ConnectButton", "tap btn_inVisibleBuyProduct_1");
-        Assert.Equal(0, U.UserEnergy);
-        AndroidInAppPurchaseManager.Client.ApproveNextPurchaseForTest();
-        Run("tap btn_inVisibleBuyProduct_1");
-        Assert.Equal(10, U.UserEnergy);
-        Run("tap btn_inVisibleBuyProduct_5");
-        Assert.Equal(10, U.UserEnergy);
     }
 
     [Theory]

@@ -136,5 +136,24 @@ static class G
         screen.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(name + " \""))
             .Select(l => l.Substring(name.Length + 2, l.Length - name.Length - 3)).ToArray();
 
+    /// <summary>Runs the command and returns what it wrote to the console.</summary>
+    public static string Logged(string command)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter output = Console.Out, error = Console.Error;
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            Run(command);
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
     public static System.Collections.Generic.List<string> Analytics => SA_Singleton<AndroidGoogleAnalytics>.Instance.Sent;
 }
