@@ -7,7 +7,6 @@ public static class StartScene
     public static void Build()
     {
         GameObject canvas = Obj("Canvas", null, 1080, 1920);
-        Label(canvas.transform, "GameTitle", "Title");
 
         // MC_Main wires its own two buttons in Awake.
         MC_Main main = canvas.AddComponent<MC_Main>();
