@@ -22,7 +22,7 @@ public class Achievements : SA_Singleton<Achievements>
 		"CgkI3qG6u_QHEAIQAw",
 		"CgkI3qG6u_QHEAIQBA",
 		"CgkI3qG6u_QHEAIQBQ",
-		"CgkI3qG6u_QHEAIQAw"
+		"CgkI3qG6u_QHEAIQBg"
 	};
 
 	private static readonly string[] StoreUpdateAchievementIds = new string[]

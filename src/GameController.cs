@@ -47,6 +47,12 @@ public class GameController : MonoBehaviour
 		CreateAndAddNewBuyableVehicles();
 	}
 
+	void OnDestroy()
+	{
+		StoreBase.OnNewVehicleBuy -= RemoveBuyableVehicle;
+		UserBase.OnNoMoreVehiclesToBuy -= StartNewBuyableVehiclesCountdown;
+	}
+
 	void Start()
 	{
 		// Restored once every listener has subscribed in Awake, so the HUD shows the loaded values.

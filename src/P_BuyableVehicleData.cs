@@ -27,6 +27,12 @@ public class P_BuyableVehicleData : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        VehicleBase.OnOpenBuyableVehicleData -= OpenBuyableVehicleData;
+        StoreBase.OnNewVehicleBuy -= ClosePanelAfterBuy;
+    }
+
     private void ClosePanelAfterBuy(Vehicle VData)
     {
         // Closes only when the bought vehicle is the one on show; buying another leaves the panel

@@ -18,6 +18,11 @@ public class P_BuyableVehicleDataVisualizer : MonoBehaviour {
         VehicleBase.OnOpenBuyableVehicleData += UpdateVisualizerData;
 	}
 
+	private void OnDestroy()
+	{
+		VehicleBase.OnOpenBuyableVehicleData -= UpdateVisualizerData;
+	}
+
     void UpdateVisualizerData(Vehicle VData)
     {
         txt_VehicleName.text = VData.VehicleType.ToString();

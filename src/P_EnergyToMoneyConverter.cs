@@ -31,6 +31,13 @@ public class P_EnergyToMoneyConverter : Panels {
 		ClosePanel ();
 	}
 
+    void OnDestroy ()
+    {
+        UIC_EnergyConvertButton.OnConvertEnergyClick -= OpenConvertPanel;
+        UIC_UserMoney.OnConvertEnergyClick -= OpenConvertPanel;
+        UserBase.OnNotEnoughEnergy -= noEnergy;
+    }
+
 	void noEnergy(int EnergyValue)
 	{
 		ClosePanel ();

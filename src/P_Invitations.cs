@@ -13,6 +13,11 @@ public class P_Invitations : Panels
         MC_Game.OnOpenInvitationClick += OpenInvitationPanel;
     }
 
+    void OnDestroy()
+    {
+        MC_Game.OnOpenInvitationClick -= OpenInvitationPanel;
+    }
+
     public override void Start()
     {
         base.Start();

@@ -14,6 +14,12 @@ public class P_LanguagePanel : Panels {
         UIC_ChangeLanguageButton.OnChangeLanguageButtonClick += OpenLanguagePanel;
     }
 
+    void OnDestroy ()
+    {
+        XLocalization.OnLanguageChange -= ClosePanel;
+        UIC_ChangeLanguageButton.OnChangeLanguageButtonClick -= OpenLanguagePanel;
+    }
+
     void OpenLanguagePanel ()
     {
         OpenPanel(true);

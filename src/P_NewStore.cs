@@ -18,6 +18,13 @@ public class P_NewStore : Panels
         UserBase.OnNewStoreNameExists += StoreNameExistsWarning;
     }
 
+    void OnDestroy()
+    {
+        MC_Game.OnBuyNewStoreClick -= OpenNewStorePanel;
+        UserBase.OnUserCreateNewStore -= ClosePanel;
+        UserBase.OnNewStoreNameExists -= StoreNameExistsWarning;
+    }
+
     public override void Start()
     {
         base.Start();

@@ -14,6 +14,11 @@ public class P_NewVehicle : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnOpenNewVehicleButtonClick -= OpenNewVehicleList;
+    }
+
     void OpenNewVehicleList()
     {
         OpenPanel(true);

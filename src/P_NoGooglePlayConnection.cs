@@ -14,6 +14,12 @@ public class P_NoGooglePlayConnection : Panels
         ClosePanel ();
 	}
 
+	void OnDestroy()
+	{
+		MC_Game.OnOpenShopClick -= OpenNoConnectionPanel;
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	void OpenNoConnectionPanel()
 	{
 		if (GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)

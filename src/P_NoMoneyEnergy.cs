@@ -29,6 +29,14 @@ public class P_NoMoneyEnergy : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        UserBase.OnNotEnoughMoney -= OpenNoMoneyPanel;
+        UserBase.OnNotEnoughEnergy -= OpenNoEnergyPanel;
+        UserBase.OnNotEnoughTickets -= OpenNoTicketsPanel;
+        UIC_EnergyConvertButton.OnConvertEnergyClick -= ClosePanel;
+    }
+
     void OpenNoMoneyPanel(float NeededValue)
     {
         TitleText.text = "Not Enough Money";

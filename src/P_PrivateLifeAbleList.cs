@@ -30,6 +30,12 @@ public class P_PrivateLifeAbleList : MonoBehaviour
 		PrivateLife.OnPrivateLifeStatusChange += HandleOnPrivateLifeStatusChange;
 	}
 
+	void OnDestroy()
+	{
+		P_PrivateLifePanelTabController.OnShowAbleButtonClick -= HandleOnShowAbleButtonClick;
+		PrivateLife.OnPrivateLifeStatusChange -= HandleOnPrivateLifeStatusChange;
+	}
+
 	void Start()
 	{
 		BannerWidth = PrivateLifeBannerPlaceholder.rect.width;
@@ -50,9 +56,9 @@ public class P_PrivateLifeAbleList : MonoBehaviour
 			float OffsetTop = DataListContainerRT.rect.height * BannerOffset_Top;
 			float OffsetBetweenBanners = DataListContainerRT.rect.height * BannerOffset_Top;
 			
-			// Rounds up the total count, owned or not, over two. For example, 5 items gives
-			// FloorToInt(6/2f) = 3 lines.
-			int NumOfLines = Mathf.FloorToInt((GC.UserPrivateLife.Count + 1) / 2f);
+			// Banners stack one per line, so each item, owned or not, counts as a line; the content
+			// is never shorter than the banners shown.
+			int NumOfLines = GC.UserPrivateLife.Count;
 			float ScrollHeight = (BannerHeight + OffsetBetweenBanners) * NumOfLines;
 			
 			// The scroll area is never shorter than the visible container.

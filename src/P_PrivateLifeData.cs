@@ -13,6 +13,11 @@ public class P_PrivateLifeData : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        MC_Game.OnPrivateLifeClicked -= HandleOnPrivateLifeClicked;
+    }
+
     void HandleOnPrivateLifeClicked()
     {
         OpenPanel(true);

@@ -28,6 +28,12 @@ public class P_PrivateLifeHaveList : MonoBehaviour
 		PrivateLife.OnPrivateLifeStatusChange += HandleOnPrivateLifeStatusChange;
 	}
 
+	void OnDestroy()
+	{
+		P_PrivateLifePanelTabController.OnShowHavesButtonClick -= HandleOnShowHavesButtonClick;
+		PrivateLife.OnPrivateLifeStatusChange -= HandleOnPrivateLifeStatusChange;
+	}
+
 	void Start()
 	{
 		BannerWidth = PrivateLifeBannerPlaceholder.rect.width;
@@ -49,9 +55,9 @@ public class P_PrivateLifeHaveList : MonoBehaviour
 			float OffsetTop = DataListContainerRT.rect.height * BannerOffset_Top;
 			float OffsetBetweenBanners = DataListContainerRT.rect.height * BannerOffset_Top;
 
-			// Counts all items, bought or not. For example, 5 items gives FloorToInt(6/2f) = 3
-			// lines.
-			int NumOfLines = Mathf.FloorToInt((GC.UserPrivateLife.Count + 1) / 2f);
+			// Banners stack one per line, and all items, bought or not, are counted, so the content
+			// is never shorter than the banners shown.
+			int NumOfLines = GC.UserPrivateLife.Count;
 			float ScrollHeight = (BannerHeight + OffsetBetweenBanners) * NumOfLines;
 
 			// The scroll area is never shorter than the visible container.

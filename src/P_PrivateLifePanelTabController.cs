@@ -25,6 +25,11 @@ public class P_PrivateLifePanelTabController : MonoBehaviour
         MC_Game.OnPrivateLifeClicked += SetupPanelTabs; //Setting up new Tabs
     }
 
+    void OnDestroy()
+    {
+        MC_Game.OnPrivateLifeClicked -= SetupPanelTabs;
+    }
+
     /// <summary>
     /// Runs each time the private life panel is opened, so the saved tab choice is restored before
     /// the buttons are rewired.

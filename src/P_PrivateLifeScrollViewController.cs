@@ -21,10 +21,19 @@ public class P_PrivateLifeScrollViewController : MonoBehaviour {
 
     void SetupListViews()
     {
-        // These subscriptions run on every panel opening, so each opening adds one more handler to
-        // the static events.
+        // These subscriptions run on every panel opening, so the handlers are removed first and
+        // each static event keeps one.
+        P_PrivateLifePanelTabController.OnShowHavesButtonClick -= ShowHaveListPanel;
+        P_PrivateLifePanelTabController.OnShowAbleButtonClick -= ShowAbleListPanel;
         P_PrivateLifePanelTabController.OnShowHavesButtonClick += ShowHaveListPanel;
         P_PrivateLifePanelTabController.OnShowAbleButtonClick += ShowAbleListPanel;
+    }
+
+    void OnDestroy()
+    {
+        MC_Game.OnPrivateLifeClicked -= SetupListViews;
+        P_PrivateLifePanelTabController.OnShowHavesButtonClick -= ShowHaveListPanel;
+        P_PrivateLifePanelTabController.OnShowAbleButtonClick -= ShowAbleListPanel;
     }
 
     /// <summary>

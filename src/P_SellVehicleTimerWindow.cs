@@ -26,6 +26,16 @@ public class P_SellVehicleTimerWindow : MonoBehaviour {
         StoreBase.OnOpenVehicleDataPanel += SetVehicle;    //Selecting the active vehicle (by the user) for this panel
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnOpenVehicleDataPanel -= SetVehicle;
+        if (ActiveVehicle != null)
+        {
+            ActiveVehicle.OnVehicleStatusChange -= UpdateSelWindowVizualData;
+            ActiveVehicle.OnVehicleSellStartButtonClicked -= UpdateSellPrice;
+        }
+    }
+
 	/// <summary>
 	/// Configruation of this panel
 	/// </summary>

@@ -30,6 +30,16 @@ public class P_SellVehicleWindow : MonoBehaviour {
         StoreBase.OnOpenVehicleDataPanel += SetVehicle;    //Selecting the active vehicle (by the user) for this panel
     }
 
+    void OnDestroy()
+    {
+        VehiclePart.OnVehiclePartSelected -= DisableContainerVP;
+        StoreBase.OnOpenVehicleDataPanel -= SetVehicle;
+        if (ActiveVehicle != null)
+        {
+            ActiveVehicle.OnSellVehicleButtonClicked -= UpdateSelWindowVizualData;
+        }
+    }
+
     /// <summary>
     /// Configruation of this panel
     /// </summary>

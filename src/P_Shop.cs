@@ -17,6 +17,11 @@ public class P_Shop : Panels {
         MC_Game.OnOpenShopClick += OpenShopPanel;
     }
 
+    void OnDestroy()
+    {
+        MC_Game.OnOpenShopClick -= OpenShopPanel;
+    }
+
     public override void Start()
     {
         base.Start();

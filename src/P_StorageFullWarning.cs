@@ -27,6 +27,13 @@ public class P_StorageFullWarning : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnStorageMaxValueReached_Vehicles -= StorageMaxValueReached_Vehicles;
+        StoreBase.OnStorageMaxValueReached_Employees -= StorageMaxValueReached_Employees;
+        StoreBase.OnStorageMaxValueReached_VehicleParts -= StorageMaxValueReached_VehicleParts;
+    }
+
     void StorageMaxValueReached_Vehicles()
     {
         // All three handlers differ only in title text; the upgrade button action is the same.

@@ -26,6 +26,11 @@ public class P_StoreData : Panels
         ClosePanel();
     }
 
+	void OnDestroy()
+	{
+		StoreBase.OnClickOpenStorePanel -= HandleOnClickOpenStorePanel;
+	}
+
 	void HandleOnClickOpenStorePanel(Store StoreValue)
 	{
 		ActiveStoreData = StoreValue;

@@ -25,6 +25,11 @@ public class P_StoreList : MonoBehaviour
         StoreListContainerRT = StoreListContainer.GetComponent<RectTransform>();
     }
 
+    void OnDestroy()
+    {
+        UserBase.OnUserStoresUpdated -= UpdateStoreContainer;
+    }
+
     void GameStarted(Store SData)
     {
         UpdateStoreContainer();

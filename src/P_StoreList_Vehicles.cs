@@ -34,6 +34,14 @@ public class P_StoreList_Vehicles : MonoBehaviour
         UserBase.OnNewBuyableVehiclesCreated += UpdateNewVehicleContainer;
 	}
 
+	void OnDestroy()
+	{
+		StoreBase.OnOpenNewVehicleButtonClick -= UpdateNewVehicleContainer;
+		StoreBase.OnNewVehicleBuy -= UpdataAfterVehicleBuy;
+		StoreBase.OnVehicleBuyComplete -= OnVehicleBuyComplete;
+		UserBase.OnNewBuyableVehiclesCreated -= UpdateNewVehicleContainer;
+	}
+
     /// <summary>
     /// Each of these events rebuilds the whole buyable list.
     /// </summary>

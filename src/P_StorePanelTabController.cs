@@ -24,6 +24,15 @@ public class P_StorePanelTabController : MonoBehaviour
         StoreBase.OnClickOpenStorePanel += SetupStorePanelTabs;      //Setting up tab for new Store
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnClickOpenStorePanel -= SetupStorePanelTabs;
+        if(ActiveStore!=null)
+        {
+            ActiveStore.OnShowUpgradesClicked -= UpdateTabs;
+        }
+    }
+
     /// <summary>
     /// Moves the upgrade event subscription to the newly opened store and reopens the previously
     /// active tab.

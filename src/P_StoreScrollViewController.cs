@@ -26,9 +26,14 @@ public class P_StoreScrollViewController : MonoBehaviour
 
     }
 
-    private void OnApplicationQuit()
+    private void OnDestroy()
     {
         StoreBase.OnClickOpenStorePanel -= SetupStorePanels;
+        if (ActiveStore != null)
+        {
+            ActiveStore.OnShowVehicleListClicked -= ShowVehicleListPanel;
+            ActiveStore.OnShowUpgradesClicked -= ShowUpgradeListPanel;
+        }
     }
 
     private void SetupStorePanels(Store SData)

@@ -25,6 +25,15 @@ public class P_StoreVehicleList : MonoBehaviour
         StoreBase.OnNewVehicleBuy += this.UpdataAfterVehicleBuy;
     }
 
+    private void OnDestroy()
+    {
+        StoreBase.OnClickOpenStorePanel -= this.UpdateStoreDataListContainer;
+        VehicleBase.OnSellVehicle -= this.UpdateVehicleList;
+        StoreBase.OnVehicleBuyComplete -= this.UpdateStore;
+        StoreBase.OnClickOpenStorePanel -= this.SetupStorePanels;
+        StoreBase.OnNewVehicleBuy -= this.UpdataAfterVehicleBuy;
+    }
+
     /// <summary>
     /// Rebuild with the panel's own store if one was opened, otherwise with the user's selected
     /// store; the same fallback is used after a sale and after a purchase.
@@ -125,7 +134,7 @@ public class P_StoreVehicleList : MonoBehaviour
                 VehicleShopBanner.GetComponent<UIC_StoreVehicleBanner>().SetUpVehicleData(VehicleDataItem);
 
                 // Even indices go in the left column and odd ones in the right; only the right
-                // column advances the row, so each pair shares one top inset.
+                // column advances the row, by a banner and a gap, so each pair shares one top inset.
                 if (NumberOfVehicles % 2 == 1)
                 {
                     VehicleShopBannerRT.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, VehicleStartBannerPosition_Top + VehicleBannerOffset_Height, BannerHeight);
@@ -133,7 +142,7 @@ public class P_StoreVehicleList : MonoBehaviour
                     // a gap between the columns.
                     VehicleShopBannerRT.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left, VehicleStartBannerPosition_Left * 3 + BannerWidth, BannerWidth);
 
-                    VehicleStartBannerPosition_Top += BannerHeight;
+                    VehicleStartBannerPosition_Top += BannerHeight + VehicleBannerOffset_Height;
 
                 }
                 else

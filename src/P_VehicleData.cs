@@ -18,6 +18,12 @@ public class P_VehicleData : Panels
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnOpenVehicleDataPanel -= this.OpenVehicleDataPanel;
+        VehicleBase.OnSellVehicle -= VehicleSale;
+    }
+
     void VehicleSale(Vehicle VData)
     {
         // Only react when the vehicle shown here was sold; another vehicle is chosen at random so

@@ -22,6 +22,19 @@ public class P_VehicleDataPartVisualizer : MonoBehaviour
         StoreBase.OnOpenVehicleDataPanel += SetUpVehiclePart;
 	}
 
+	void OnDestroy()
+	{
+		StoreBase.OnOpenVehicleDataPanel -= SetUpVehiclePart;
+		if (ActiveVehicle != null)
+		{
+			ResetActiveVehicle();
+		}
+		if (ActiveVehiclePart != null)
+		{
+			ResetActiveVehiclePart();
+		}
+	}
+
     private void ResetActiveVehiclePart()
     {
         ActiveVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePart;
@@ -31,7 +44,7 @@ public class P_VehicleDataPartVisualizer : MonoBehaviour
     private void ResetActiveVehicle()
     {
         ActiveVehicle.OnVehicleStatusChange -= SetUpVehiclePart;
-        ActiveVehiclePart = null;
+        ActiveVehicle = null;
     }
 
     public void SetUpVehiclePart(Vehicle VD)

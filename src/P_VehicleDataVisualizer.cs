@@ -14,6 +14,14 @@ public class P_VehicleDataVisualizer : MonoBehaviour {
         StoreBase.OnOpenVehicleDataPanel += this.UpdateVisualizerData;
 	}
 
+	void OnDestroy () {
+		StoreBase.OnOpenVehicleDataPanel -= this.UpdateVisualizerData;
+		if (ActiveVehicle != null)
+		{
+			ActiveVehicle.OnVehicleStatusChange -= UpdateVisualizerData;
+		}
+	}
+
 	/// <summary>
 	/// The handler moves from the previous vehicle to the new one, so status changes on an old
 	/// vehicle stop updating this view.

@@ -16,6 +16,11 @@ public class P_VehiclePartData : Panels {
         ClosePanel();
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnOpenVehiclePartDataPanel -= OpenVehiclePartDataPanel;
+    }
+
     void OpenVehiclePartDataPanel (VehiclePart VPData)
     {
         ActiveVehiclePartData = VPData;

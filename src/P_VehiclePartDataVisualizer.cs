@@ -18,6 +18,14 @@ public class P_VehiclePartDataVisualizer : MonoBehaviour {
 		StoreBase.OnOpenVehicleDataPanel += this.UpdateVisualizerData;
 	}
 
+	void OnDestroy () {
+		StoreBase.OnOpenVehicleDataPanel -= this.UpdateVisualizerData;
+		if (ActiveVehicle != null)
+		{
+			ActiveVehicle.OnVehicleStatusChange -= UpdateVisualizerData;
+		}
+	}
+
 	/// <summary>
 	/// Unsubscribing the old vehicle before switching avoids stale updates and duplicate
 	/// subscriptions when the same vehicle is reopened.

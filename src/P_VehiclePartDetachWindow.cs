@@ -37,6 +37,17 @@ public class P_VehiclePartDetachWindow : MonoBehaviour
         Container.SetActive(false);
     }
 
+    private void OnDestroy()
+    {
+        VehiclePart.OnVehiclePartSelected -= UpdateDetachWindow;
+        StoreBase.OnOpenVehicleDataPanel -= SetUpDetachWindow;
+        if (ActiveVehicle != null)
+        {
+            ActiveVehicle.OnVehicleStatusChange -= SetUpDetachWindow;
+        }
+        ResetActiveVehiclePart();
+    }
+
     private void ResetActiveVehiclePart()
     {
         if(ActiveVehiclePart != null)
@@ -70,11 +81,12 @@ public class P_VehiclePartDetachWindow : MonoBehaviour
 
         if (ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.REPAIRINGPARTS || ActiveVehicle.VehicleStatus == Vehicle.vehicleStatus.REMOVINGPARTS)
         {
-            // A busy vehicle reopens straight on the first part found repairing or detaching.
-            ActiveVehiclePart = ActiveVehicle.VehicleParts.Find(x => x.VehiclePartStatus == VehiclePart.vehiclePartStatus.REPAIRING || x.VehiclePartStatus == VehiclePart.vehiclePartStatus.DETACHING);
-            if (ActiveVehiclePart != null)
+            // A busy vehicle reopens straight on the first part found repairing or detaching;
+            // UpdateDetachWindow unsubscribes the part shown before.
+            VehiclePart WorkingPart = ActiveVehicle.VehicleParts.Find(x => x.VehiclePartStatus == VehiclePart.vehiclePartStatus.REPAIRING || x.VehiclePartStatus == VehiclePart.vehiclePartStatus.DETACHING);
+            if (WorkingPart != null)
             {
-                UpdateDetachWindow(ActiveVehiclePart);
+                UpdateDetachWindow(WorkingPart);
             }
         }
     }

@@ -13,6 +13,10 @@ public class P_VehiclePartVisualizer : MonoBehaviour {
 
      VehicleBase.OnOpenBuyableVehicleData += this.UpdateVehiclePartVisualizerData;	
 	}
+
+	void OnDestroy () {
+		VehicleBase.OnOpenBuyableVehicleData -= this.UpdateVehiclePartVisualizerData;
+	}
 	
 
     void UpdateVehiclePartVisualizerData(Vehicle VD)

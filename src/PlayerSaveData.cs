@@ -19,19 +19,22 @@ public class PlayerSaveData : MonoBehaviour {
         SaveThis.UserPrivateLife = GController.UserPrivateLife;
         
         XmlSerializer xs = new XmlSerializer(typeof(SaveDataClass));
+        // Serialized in memory first, so a failure leaves the previous save as it was.
+        MemoryStream ms = new MemoryStream();
+        try {
+            xs.Serialize(ms, SaveThis);
+        }
+        catch (System.Exception ex) {
+            Debug.Log ("ex: " + ex);
+            return false;
+        }
         FileStream fs = new FileStream(nameOfTheFileToSave, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
         // OpenOrCreate keeps an existing file's bytes, so it is truncated first; otherwise a
         // shorter save would leave stale XML after the new root.
         fs.SetLength(0);
-        try {
-            xs.Serialize(fs, SaveThis);
-        }
-        catch (System.Exception ex) {
-            Debug.Log ("ex: " + ex);
-        }
+        ms.WriteTo(fs);
         fs.Close();
         
-        // Returns true even when serialization threw, since the exception is only logged.
         return true;
     }
     

@@ -29,6 +29,21 @@ public class TutorialController : Panels {
 		UIC_DailyBonusDayBox.OnDailyBonusCollected += CollectTickets;
 
 	}
+
+	void OnDestroy () {
+		TutorialStep.OnTutorialStepStarted -= HandleOnTutorialStepStarted;
+		TutorialStep.OnTutorialStepCompleted -= HandleOnTutorialStepCompleted;
+
+		GooglePlayConnection.ActionConnectionResultReceived -= HandleActionConnectionResultReceived;
+
+		UserBase.OnUserCreateNewStore -= FirstStore;
+		StoreBase.OnNewVehicleBuy -= FirstVehicle;
+		VehiclePart.OnVehiclePartRemoved -= FirstVehiclePartRemove;
+		VehiclePart.OnVehiclePartRepaired -= FirstVehiclePartRepair;
+		VehicleBase.OnSellVehicle -= FirstVehicleSell;
+		UIC_TireCard.OnMiniGameCardSelected -= OpenTicketCards;
+		UIC_DailyBonusDayBox.OnDailyBonusCollected -= CollectTickets;
+	}
 	
 	void HandleActionConnectionResultReceived (GooglePlayConnectionResult result)
 	{

@@ -127,6 +127,8 @@ public class TutorialStep{
 			BL = GO.AddComponent<XTweenBlink>();
 		}
 		
+		// A blink that an earlier step's reset disabled blinks again for this step.
+		BL.enabled = true;
 		BL.from = 1f;
 		BL.to = 0.1f;
 		BL.deactivateWhenDone = false;

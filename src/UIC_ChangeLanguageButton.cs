@@ -21,6 +21,10 @@ public class UIC_ChangeLanguageButton : MonoBehaviour, IPointerClickHandler {
         XLocalization.OnLanguageChange  += UpdateSelectetLanguage;
     }
 
+    void OnDestroy() {
+        XLocalization.OnLanguageChange  -= UpdateSelectetLanguage;
+    }
+
     void UpdateSelectetLanguage() {
         txt_SelectetLanguage.text = XLocalization.getLanguageName(XLocalization.language);
     }

@@ -66,7 +66,7 @@ public class UIC_DailyBonusDayBox : MonoBehaviour {
 
     private void ActivateDayBox() {
         TicketCountText.color = Color.green;
-        BoxBG.color = new Color(25, 100, 0, 200);
+        BoxBG.color = new Color32(25, 100, 0, 200);
         TitleText.color = Color.white;
         CollectTimer.gameObject.SetActive(false);
         CollectButton.gameObject.SetActive(true);
@@ -78,7 +78,7 @@ public class UIC_DailyBonusDayBox : MonoBehaviour {
 
     private void DeactivateDayBox() {
         TicketCountText.color = Color.gray;
-        BoxBG.color = new Color(255, 255, 255, 100);
+        BoxBG.color = new Color32(255, 255, 255, 100);
         TitleText.color = Color.black;
         CollectTimer.gameObject.SetActive(true);
         CollectButton.gameObject.SetActive(false);

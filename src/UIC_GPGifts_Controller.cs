@@ -26,6 +26,13 @@ public class UIC_GPGifts_Controller : MonoBehaviour {
         GooglePlayManager.ActionPendingGameRequestsDetected += OnPendingGiftsDetected; 
         GooglePlayManager.ActionGameRequestsAccepted += OnGameRequestAccepted; 
     }
+
+    void OnDestroy(){
+        UserBase.OnUserTicketsChange -= UpdateTicketCount;
+        GooglePlayManager.ActionSendGiftResultReceived -= OnGiftResult; 
+        GooglePlayManager.ActionPendingGameRequestsDetected -= OnPendingGiftsDetected; 
+        GooglePlayManager.ActionGameRequestsAccepted -= OnGameRequestAccepted; 
+    }
     #endregion
 
     #region UI Methods   

@@ -8,6 +8,11 @@ public class UIC_GPSLoginButton : MonoBehaviour, IPointerClickHandler {
         GooglePlayConnection.ActionPlayerDisconnected += UpdateLoginButton;
     }
 
+    void OnDestroy() {
+        GooglePlayConnection.ActionPlayerConnected -= UpdateLoginButton;
+        GooglePlayConnection.ActionPlayerDisconnected -= UpdateLoginButton;
+    }
+
     void Start() {
         UpdateLoginButton();
     }

@@ -27,6 +27,11 @@ public class UIC_LanguageBox : MonoBehaviour, IPointerClickHandler {
         BGImage = gameObject.GetComponent<Image>();
         DefaultColor = BGImage.color;
         XLocalization.OnLanguageChange  += UpdateLanguage;
+        UpdateLanguage();
+    }
+
+    void OnDestroy() {
+        XLocalization.OnLanguageChange  -= UpdateLanguage;
     }
 
     public void OnPointerClick(PointerEventData eventData)

@@ -16,6 +16,14 @@ public class UIC_MiniGameController : MonoBehaviour {
         MC_Game.OnOpenInvitationClick += LoadQuests;  
     }
 
+    void OnDestroy() {
+        SA_Singleton<GooglePlayQuests>.instance.OnQuestsLoaded -= OnQuestsLoaded;
+        SA_Singleton<GooglePlayQuests>.instance.OnQuestsAccepted -= OnQuestsAccepted;
+        SA_Singleton<GooglePlayQuests>.instance.OnQuestsCompleted -= OnQuestsCompleted;
+        SA_Singleton<GooglePlayEvents>.instance.OnEventsLoaded -= OnEventsLoaded;
+        MC_Game.OnOpenInvitationClick -= LoadQuests;
+    }
+
     void Start() {
         LoadQuests();
     }
@@ -46,9 +54,12 @@ public class UIC_MiniGameController : MonoBehaviour {
     }
 
     private void OnQuestsAccepted(GP_QuestResult result){
-        User.currentUser.ActiveGPQuest = result.quest;
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("GameStats", "Quest:"+ User.currentUser.ActiveGPQuest.Name, "QuestsAccepted");
-        SelectQuestContainer.SetActive(false);
+        // A failed accept carries no quest, so the active quest and the selector stay as they are.
+        if(result.IsSucceeded){
+            User.currentUser.ActiveGPQuest = result.quest;
+            SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("GameStats", "Quest:"+ User.currentUser.ActiveGPQuest.Name, "QuestsAccepted");
+            SelectQuestContainer.SetActive(false);
+        }
     }
 
     public void OpenQuestUI() {

@@ -16,6 +16,10 @@ public class UIC_PrivateLifeBanner : MonoBehaviour {
 
 
 	}
+
+	void OnDestroy () {
+		PrivateLife.OnPrivateLifeStatusChange -= new PrivateLife.PrivateLifeAction(HandleOnPrivateLifeStatusChange);
+	}
 	
 	/// <summary>
 	/// Rebinds this banner to PL; PL must be non-null. A type outside the four handled leaves the

@@ -14,6 +14,12 @@ public class UIC_QuestStatusController : MonoBehaviour {
 		SA_Singleton<GooglePlayQuests>.instance.OnQuestsLoaded += OnQuestsLoaded;
 	}
 
+	void OnDestroy () {
+		UIC_TireCard.OnTireEventSubmit -= new UIC_TireCard.TireCardEventAction (UpdateQuestVizualizer);
+
+		SA_Singleton<GooglePlayQuests>.instance.OnQuestsLoaded -= OnQuestsLoaded;
+	}
+
 	private void OnQuestsLoaded(GooglePlayResult result) {
 		// Invoke calls by method name, so renaming UpdateQuestVizualizer silently stops this
 		// update.

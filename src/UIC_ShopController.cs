@@ -27,8 +27,8 @@ public class UIC_ShopController : MonoBehaviour {
 	public Button btn_inVisibleBuyProduct_5;
 	
 	/// <summary>
-	/// Awake subscribes when already connected, and OnEnable subscribes again, so the same handler
-	/// can be added twice; each OnDisable removes only one subscription.
+	/// Awake subscribes when already connected, and OnEnable subscribes again after removing any
+	/// earlier subscription, so one handler stays and OnDisable removes it.
 	/// </summary>
 	void Awake () {
 		
@@ -46,6 +46,7 @@ public class UIC_ShopController : MonoBehaviour {
 		} else {
 			
 			JaldeRexPaymentManager.init ();
+			JaldeRexPaymentManager.OnStoreDataLoaded -= UpdateShopItems;
 			JaldeRexPaymentManager.OnStoreDataLoaded += UpdateShopItems;
 			
 		}
@@ -53,6 +54,9 @@ public class UIC_ShopController : MonoBehaviour {
 	}
 	void OnDisable() {
 		JaldeRexPaymentManager.OnStoreDataLoaded -= UpdateShopItems;   
+	}
+	void OnDestroy() {
+		GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
 	}
 	
 	/// <summary>

@@ -27,9 +27,9 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 		StoreData = SData;
 
 		// Removing before adding keeps exactly one handler, because SetStoreData runs again on
-		// every store change and would otherwise stack subscriptions.
-		StoreBase.OnStoreDataChange -= SetStoreData;
-		StoreBase.OnStoreDataChange += SetStoreData;
+		// every change of this store and would otherwise stack subscriptions.
+		StoreBase.OnStoreDataChange -= HandleOnStoreDataChange;
+		StoreBase.OnStoreDataChange += HandleOnStoreDataChange;
 
 		txt_StoreName.text = StoreData.StoreName;
 
@@ -39,6 +39,16 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 		UpdateStoreVehicleStatus();
 	}
 
+	/// <summary>
+	/// The static event fires for every store, so only a change of this banner's own store redraws
+	/// it.
+	/// </summary>
+	void HandleOnStoreDataChange( Store SData )
+	{
+		if(SData == StoreData)
+			SetStoreData(SData);
+	}
+
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		StoreData.On_ClickOpenStorePanel(StoreData);
@@ -46,7 +56,7 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 
 	void OnDestroy()
 	{
-		StoreBase.OnStoreDataChange -= SetStoreData;
+		StoreBase.OnStoreDataChange -= HandleOnStoreDataChange;
 	}
 
 	void UpdateStoreVehicleStatus()

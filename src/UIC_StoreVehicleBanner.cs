@@ -60,8 +60,9 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler, IEven
 
 		if(SellVehicle == BannerVehicle)
 		{
-			// Cleared before Destroy, so clicks and OnDestroy treat the banner as having no
-			// vehicle.
+			// Unsubscribed and cleared before Destroy, so clicks and OnDestroy treat the banner as
+			// having no vehicle.
+			BannerVehicle.OnVehicleStatusChange -= SetUpVehicleData;
 			BannerVehicle = null;
 
 			if(gameObject != null)
@@ -82,6 +83,10 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler, IEven
 		}
 		// The static sell handler is removed even when no vehicle is set.
 		VehicleBase.OnSellVehicle -= VehicleSellCompleted;
+		if(UpdateVehiclePart != null)
+		{
+			UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
+		}
 
 	}
 
@@ -142,12 +147,15 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler, IEven
 				UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
 
 				UpdateVehiclePart = vp;
-				UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
+				if(UpdateVehiclePart != null)
+					UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
 
 				return;
 			}
 			else
 			{
+				// Removing before adding keeps one handler while the same part goes on working.
+				UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
 				UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
 
 				return;

@@ -27,6 +27,12 @@ public class UIC_TireCard : MonoBehaviour, IPointerClickHandler, IEventSystemHan
 		checkTicket(User.currentUser.UserTickets);
 	}
 
+	void OnDestroy()
+	{
+		UserBase.OnUserTicketsChange -= checkTicket;
+		OnMiniGameCardSelected -= SetupCard;
+	}
+
 	void checkTicket(int IntValue)
 	{
 		if(IntValue <= 0)
@@ -86,11 +92,11 @@ public class UIC_TireCard : MonoBehaviour, IPointerClickHandler, IEventSystemHan
 		txt_CardValue.text = string.Empty;
 
 		UnityEngine.Color c 	= CardBG.color;
-		c.a 					= 100;
+		c.a 					= 100f / 255f;
 		CardBG.color 			= c;
 
 		UnityEngine.Color al 	= CardInnerBG.color;
-		al.a 					= 100;
+		al.a 					= 100f / 255f;
 		CardInnerBG.color 		= al;
 	}
 

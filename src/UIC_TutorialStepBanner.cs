@@ -19,12 +19,17 @@ public class UIC_TutorialStepBanner : MonoBehaviour {
 	public Text txt_TutorialActionButton;
 	
 	/// <summary>
-	/// These static events are never unsubscribed here, so a destroyed banner's handlers stay
-	/// attached.
+	/// These static events are unsubscribed in OnDestroy, so a destroyed banner's handlers go with
+	/// it.
 	/// </summary>
 	private void Awake() {
 		TutorialStep.OnTutorialStepCompleted += HandleOnTutorialStepCompleted;
 		TutorialStep.OnTutorialStepRewardCollected += HandleOnTutorialStepRewardCollected;
+	}
+	
+	private void OnDestroy() {
+		TutorialStep.OnTutorialStepCompleted -= HandleOnTutorialStepCompleted;
+		TutorialStep.OnTutorialStepRewardCollected -= HandleOnTutorialStepRewardCollected;
 	}
 	
 	private void HandleOnTutorialStepRewardCollected(TutorialStep TStep) {

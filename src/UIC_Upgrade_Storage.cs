@@ -22,6 +22,12 @@ public class UIC_Upgrade_Storage : MonoBehaviour
         StoreBase.OnStoreUpgraded         += new StoreBase.StoreActionHandler(UpdateVizualData);
     }
 
+    void OnDestroy()
+    {
+        StoreBase.OnClickOpenStorePanel   -= new StoreBase.StoreStoreAction(UpdateVizualData);
+        StoreBase.OnStoreUpgraded         -= new StoreBase.StoreActionHandler(UpdateVizualData);
+    }
+
     void UpdateVizualData(Store SData)
     {
         // Both buttons start disabled and are re-enabled only when the player can cover that cost.

@@ -16,6 +16,10 @@ using UnityEngine.UI;
 			User.OnUserEnergyChange += UpdateValue;
 		}
 
+		void OnDestroy(){
+			User.OnUserEnergyChange -= UpdateValue;
+		}
+
 
 		/// <summary>
 		/// Sets the text once at start, since the change event only fires on later changes.

@@ -18,6 +18,12 @@ using UnityEngine.EventSystems;
 			GooglePlayManager.ActionScoresListLoaded += ActionScoreRequestReceived;
 		}
 
+		void OnDestroy(){
+			User.OnUserPointsChange -= UpdateValue;
+			GooglePlayManager.ActionScoreSubmited	-= OnScoreSubmited;
+			GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
+		}
+
 		/// <summary>
 		/// The argument is ignored; values are always read from the current user.
 		/// </summary>

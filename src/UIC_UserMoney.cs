@@ -24,6 +24,11 @@ public class UIC_UserMoney : MonoBehaviour, IPointerClickHandler
 		TextValue = transform.GetChild(0).GetComponent<Text> ();
 		UserBase.OnUserMoneyChange  += UpdateValue;
 	}
+
+	void OnDestroy()
+	{
+		UserBase.OnUserMoneyChange  -= UpdateValue;
+	}
 	
 	// Use this for initialization
 	void Start () 

@@ -17,8 +17,8 @@ public class UIC_VehicleBanner : MonoBehaviour {
 
 		public void SetVehicleData(Vehicle SVehicle){
 			VehicleData = SVehicle;
-			// Subscribes to a static event on every call, so calling this repeatedly adds
-			// duplicate handlers.
+			// Removing before adding keeps one handler however often this is called.
+			VehicleBase.OnVehicleDataChange-=UpdateVehicleVisibleData;
 			VehicleBase.OnVehicleDataChange+=UpdateVehicleVisibleData;
 			UpdateVehicleVisibleData();
 
@@ -56,7 +56,7 @@ public class UIC_VehicleBanner : MonoBehaviour {
 		}
 
 		void OnDestroy(){
-
+			VehicleBase.OnVehicleDataChange-=UpdateVehicleVisibleData;
 		}
 
 	

@@ -15,6 +15,14 @@ public class UIC_VehicleCompleteRepair : MonoBehaviour {
 		StoreBase.OnOpenVehicleDataPanel += UpdateCompleteRepairButton;
 	}
 
+	void OnDestroy () {
+
+		StoreBase.OnOpenVehicleDataPanel -= UpdateCompleteRepairButton;
+		if(ActiveVehicle!=null){
+			ActiveVehicle.OnVehicleStatusChange -= UpdateCompleteRepairButton;
+		}
+	}
+
 	/// <summary>
 	/// Also runs as the vehicle's status handler, so it is re-entered whenever the active vehicle's
 	/// status changes.

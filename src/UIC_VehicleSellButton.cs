@@ -16,6 +16,13 @@ using UnityEngine.UI;
 			StoreBase.OnOpenVehicleDataPanel += UpdateSellButton;
 		}
 
+		void OnDestroy(){
+			StoreBase.OnOpenVehicleDataPanel -= UpdateSellButton;
+			if(ActiveVehicle!=null){
+				ActiveVehicle.OnVehicleStatusChange -= UpdateSellButton;
+			}
+		}
+
 		/// <summary>
 		/// Also the status handler of the active vehicle, so selling readiness updates live.
 		/// </summary>

@@ -336,8 +336,8 @@ public float VehicleConditionNormalized{
 		foreach(VehiclePart VP in VehicleParts){
 			con+=VP.VehiclePartCondition;
 		}
-		// With no parts this computes 0/0, which gives NaN rather than 0.
-		float Condition = con/VehicleParts.Count;
+		// With no parts the condition is 0.
+		float Condition = VehicleParts.Count > 0 ? con/VehicleParts.Count : 0;
 		
 		if(Normalized)
 			return Mathf.Clamp(Condition/100,0,1);

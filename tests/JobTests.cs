@@ -534,6 +534,12 @@ public class JobTests
         screen = Wait(1);
         Assert.Equal(7, Values(screen, "txt_TutorialTitle").Length);
         Assert.DoesNotContain("Your first store", Values(screen, "txt_TutorialTitle"));
+
+        // A step highlights again what an earlier step highlighted and reset on completing.
+        Run("tap btn_TutorialActionButton 7", "tap OpenInvitationsButton", "tap WatchVideoTicketsButton", "tap TireCard1");
+        Assert.Equal(1, PlayerPrefs.GetInt("OpenTicketCards"));
+        screen = Run("tap CloseInvitationsPanel", "tap TutorialButton", "tap btn_TutorialActionButton 7");
+        Assert.Contains("OpenInvitationsButton [button] [highlighted]", screen);
     }
 
     [Fact]
@@ -625,6 +631,13 @@ public class JobTests
         Assert.Equal(3, U.UserPoints);
         Assert.Equal(3, gp.GetLeaderBoard("LEADERBOARD_ID_USER_POINTS").Score);
         Assert.Contains("LEADERBOARD_ID_USER_POINTS=3", Logged("tap UserLevel"));
+
+        // Stores three to six reach the chain's last tier.
+        Videos(5);
+        Convert(4);
+        foreach (string name in new[] { "C", "D", "E", "F" })
+            Store(name);
+        Assert.Equal(1, gp.GetAchievement("CgkI3qG6u_QHEAIQBg").CurrentSteps);
     }
 
     [Fact]
@@ -798,10 +811,13 @@ public class JobTests
         Assert.InRange(U.UserMoney, 9100, 9999);
         Menu(admin, "Add Random Energy");
         Assert.InRange(U.UserEnergy, 1, 9);
+        Videos(2);
+        Convert(3);
+        Store("Beta");
         Menu(admin, "Change Store Name");
         string screen = Run("show");
         Assert.Equal("JaldeRex", S.StoreName);
-        Assert.Contains("txt_StoreName \"JaldeRex\"", screen);
+        Assert.Equal(new[] { "JaldeRex", "Beta" }, Values(screen, "txt_StoreName").Take(2));
     }
 
     /// <summary>What the editor does for a context menu item: finds the method by its attribute and calls it.</summary>

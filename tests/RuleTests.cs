@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -274,6 +276,52 @@ public class RuleTests
         Host.KeyUp(KeyCode.Escape);
         Host.Step(0.2f);
         Assert.InRange(life.localPosition.x, (midway + outside) / 2, midway);
+    }
+
+    // ------------------------------------------------------------ destroyed objects
+
+    /// <summary>The handlers an event field of the type holds: static fields, or those of the owner.</summary>
+    static IEnumerable<Delegate> Handlers(Type type, object owner)
+    {
+        for (Type t = type; t != null && !t.ContainsGenericParameters; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | (owner == null ? BindingFlags.Static : BindingFlags.Instance)))
+                if (f.GetValue(owner) is Delegate d)
+                    foreach (Delegate h in d.GetInvocationList())
+                        yield return h;
+    }
+
+    /// <summary>Handlers of destroyed objects still held by the game's events, its services' and its data's.</summary>
+    static string[] Stale()
+    {
+        List<object> owners = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Cast<object>()
+            .Concat(U.UserStores).Concat(U.UserStores.SelectMany(s => s.StoreVehicles)).Concat(Controller.BuyableVehicles).ToList();
+        owners.AddRange(owners.OfType<Vehicle>().SelectMany(v => v.VehicleParts).ToList());
+        return typeof(GameController).Assembly.GetTypes().SelectMany(t => Handlers(t, null))
+            .Concat(owners.SelectMany(o => Handlers(o.GetType(), o)))
+            .Where(h => h.Target is UnityEngine.Object o && o == null)
+            .Select(h => h.Target.GetType().Name + "." + h.Method.Name).ToArray();
+    }
+
+    [Fact]
+    public void DestroyedObjects_ListsRebuiltOrSceneReloaded_KeepNoHandlers()
+    {
+        NewGame();
+        Run("tap btn_TutorialActionButton");
+        Store("Alpha");
+        Run("tap btn_TutorialActionButton");
+        Wait(2);
+        Vehicle v = BuyCheapest();
+        Run("tap OpenPrivateLifeButton", "tap Tab_Show_Have", "tap Tab_Show_Able", "tap ClosePrivateLifePanel", "tap GPLoginButton");
+        Run("tap StoreBannerPrefab", "tap StoreVehicleBannerPrefab", "tap Part_" + Worst(v).VehiclePartType, "tap btn_VehiclePartDetachTimer");
+        Assert.Empty(Stale());
+
+        // A scene change destroys every object of the scene; the user, its stores and the services stay.
+        for (int i = 0; i < 2; i++)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
+            Wait(1);
+        }
+        Assert.Empty(Stale());
     }
 
     // ------------------------------------------------------------ gifts and ads
