@@ -80,7 +80,7 @@ public class P_StoreList : MonoBehaviour
             int count = 0;
             foreach (Store BD in User.currentUser.UserStores)
             {
-                GameObject Go = Instantiate(StoreBannerPrefab) as GameObject;
+                GameObject Go = Instantiate(StoreBannerPrefab);
                 Go.name = "StoreBannerPrefab";                                      //Connected to GC.storeuiactions
                 Go.transform.SetParent(StoreListContainer);                         //Set Parent to ScrollView
 

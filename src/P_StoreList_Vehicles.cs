@@ -95,7 +95,7 @@ public class P_StoreList_Vehicles : MonoBehaviour
             int count = 0;
             foreach (Vehicle VD in GC.BuyableVehicles)
             {
-                GameObject Go = Instantiate(VehicleBannerPrefab) as GameObject;
+                GameObject Go = Instantiate(VehicleBannerPrefab);
                 Go.name = "VehicleBannerPrefab";                                      //Connected to GC.storeuiactions
                 Go.transform.SetParent(VehicleListContainer);                         //Set Parent to ScrollView
 
@@ -130,7 +130,7 @@ public class P_StoreList_Vehicles : MonoBehaviour
                 }
             }
 
-            GameObject Go = Instantiate(NewBuyableVehicleTimerPrefab) as GameObject;
+            GameObject Go = Instantiate(NewBuyableVehicleTimerPrefab);
             Go.transform.SetParent(VehicleListContainer);                         //Set Parent to ScrollView
 
             RectTransform RT = Go.GetComponent<RectTransform>();

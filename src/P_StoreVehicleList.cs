@@ -126,7 +126,7 @@ public class P_StoreVehicleList : MonoBehaviour
             int NumberOfVehicles = 0;
             foreach (Vehicle VehicleDataItem in SData.StoreVehicles)
             {
-                GameObject VehicleShopBanner = GameObject.Instantiate(VehicleBannerPrefab) as GameObject;
+                GameObject VehicleShopBanner = GameObject.Instantiate(VehicleBannerPrefab);
                 VehicleShopBanner.name = "StoreVehicleBannerPrefab";
                 VehicleShopBanner.transform.SetParent(DataListContainer);
                 RectTransform VehicleShopBannerRT = VehicleShopBanner.GetComponent<RectTransform>();

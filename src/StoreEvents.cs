@@ -88,7 +88,7 @@ public class Store : StoreBase
 	{
 		// Energy cost is the money cost divided by 2000, truncated, then clamped to 1..50. For
 		// example, 3542 gives 1 and 200000 gives 50.
-		return (int)Mathf.Clamp((int)((float)getStoreUpgradeMoneyValue()/(float)UpgradeEnergyCost), 1 , 50);
+		return Mathf.Clamp((int)((float)getStoreUpgradeMoneyValue()/UpgradeEnergyCost), 1 , 50);
 	}
 
 	/// <summary>
@@ -99,7 +99,7 @@ public class Store : StoreBase
 		// Cost is 2000 × log of Storage_Max_Vehicles in base Storage_UpgradeLogar, clamped to
 		// 2000..200000. For example, the defaults 6 and 6 give 2000, and 7 in base 3 gives about
 		// 3542. When the base reaches 1 the log is infinite and the clamp gives 200000.
-		return (int)Mathf.Clamp((float)(UpgradeMoneyCost)*Mathf.Log(Storage_Max_Vehicles)/Mathf.Log(Storage_UpgradeLogar),UpgradeMoneyCost,UpgradeMoneyCost*100); 
+		return (int)Mathf.Clamp(UpgradeMoneyCost*Mathf.Log(Storage_Max_Vehicles)/Mathf.Log(Storage_UpgradeLogar),UpgradeMoneyCost,UpgradeMoneyCost*100); 
 	}
 
 	/// <summary>

@@ -30,7 +30,7 @@ public class UIC_QuestStatusController : MonoBehaviour {
 		if (User.currentUser.ActiveGPQuest != null) {
 			// Clamping keeps the count and bar within the target, e.g. progress 12 of 10 shows "10
 			// / 10" and a full bar.
-			long CurrEnt = (long)Mathf.Clamp ((float)User.currentUser.ActiveGPQuest.CurrentProgress, 0f, (float)User.currentUser.ActiveGPQuest.TargetProgress);
+			long CurrEnt = (long)Mathf.Clamp (User.currentUser.ActiveGPQuest.CurrentProgress, 0f, User.currentUser.ActiveGPQuest.TargetProgress);
 
 			txt_QuestStatus.text = " " + CurrEnt + " / " + User.currentUser.ActiveGPQuest.TargetProgress + " ";
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystemHandler {
+public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler {
 
 	private Store StoreData;
 
@@ -63,7 +63,7 @@ public class UIC_StoreBanner : MonoBehaviour, IPointerClickHandler, IEventSystem
 	{
 
 		// Bar fill is the occupied share, e.g. 3 of 12 vehicles gives 0.25.
-		sb_StoreLevelBar.size = (float)StoreData.StoreVehicles.Count / (float)StoreData.Storage_Max_Vehicles;
+		sb_StoreLevelBar.size = (float)StoreData.StoreVehicles.Count / StoreData.Storage_Max_Vehicles;
 		txt_StoreLevelStatusValue.text = StoreData.StoreVehicles.Count + " / " + StoreData.Storage_Max_Vehicles;
 
 		int Used_RemovingParts 	= 0;

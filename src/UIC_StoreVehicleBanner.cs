@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler, IEventSystemHandler {
+public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 
 	private Vehicle BannerVehicle;
 

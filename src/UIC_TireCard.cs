@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-public class UIC_TireCard : MonoBehaviour, IPointerClickHandler, IEventSystemHandler {
+public class UIC_TireCard : MonoBehaviour, IPointerClickHandler {
 
 	public Image 	CardBG;
 	public Image    CardInnerBG;

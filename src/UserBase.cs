@@ -65,21 +65,21 @@ public class UserBase
 		VehicleSellCount++;
 
 		// The submitted count starts at 0 in each instance and counts only this instance's sales.
-		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_VEHICLES_SOLD", (long)VehicleSellCount);
+		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_VEHICLES_SOLD", VehicleSellCount);
     }
 
 	public void increaseVehiclePartRemoveCount()
 	{
 		VehiclePartRemoveCount++;
 
-		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_PARTS_REMOVED", (long)VehiclePartRemoveCount);
+		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_PARTS_REMOVED", VehiclePartRemoveCount);
     }
 
 	public void increaseVehiclePartRepairCount()
 	{
 		VehiclePartRepairCount++;
 
-		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_PARTS_REPAIRED", (long)VehiclePartRepairCount);
+		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById("LEADERBOARD_ID_PARTS_REPAIRED", VehiclePartRepairCount);
     }
 
 	// settings

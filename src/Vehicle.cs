@@ -255,7 +255,7 @@ public float VehicleConditionNormalized{
 		// clamped to SellTime_Min..10×SellTime_Max.
 		float sPricePercent = ((float)SellPrice-SellPrice_Min)/((float)SellPrice_Max-SellPrice_Min);
 	
-		float conditionPercent = 1-(((float)VehicleCondition)/100); 
+		float conditionPercent = 1-(VehicleCondition/100); 
 		float newSellTime = (sPricePercent+conditionPercent);
 		float sellTimeInSeconds =Mathf.Clamp(SellTime_Max*newSellTime, SellTime_Min, SellTime_Max*10);
 		TimeSpan SellTimeSpan =TimeSpan.FromSeconds(sellTimeInSeconds);
@@ -272,7 +272,7 @@ public float VehicleConditionNormalized{
 		// One VehicleInstantSellCost_Energy is charged per VehicleInstantSellCost_Minutes of sale
 		// time, truncated and clamped to 2..100. With 30 minutes, a 10-minute block and 5 energy,
 		// the cost is 15.
-		int val = (int)Mathf.Clamp((float)(SellTimeSpan.TotalMinutes/GameSettings.VehicleInstantSellCost_Minutes*(float)GameSettings.VehicleInstantSellCost_Energy),2,100);
+		int val = (int)Mathf.Clamp((float)(SellTimeSpan.TotalMinutes/GameSettings.VehicleInstantSellCost_Minutes*GameSettings.VehicleInstantSellCost_Energy),2,100);
 		return val;
 	}
 
