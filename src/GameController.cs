@@ -77,7 +77,7 @@ public class GameController : MonoBehaviour
 		User.currentUser.UserStores = SDC.UserStores;
 		UserPrivateLife = SDC.UserPrivateLife;
 		// Wired as the constructor wires a new user.
-		MC_Game.OnNewStoreCreationAcepted += new MC_Game.MenuStringAction(User.currentUser.CreateNewStore);
+		MC_Game.OnNewStoreCreationAcepted += User.currentUser.CreateNewStore;
 
 		foreach(Store S in User.currentUser.UserStores)
 			foreach(Vehicle V in S.StoreVehicles)

@@ -189,9 +189,9 @@ public class TutorialController : Panels {
 	void CompleteTutorialStep(string TStepName)
 	{
 		// Takes the first step with this name. An unknown name does nothing.
-		TutorialStep FoundStep= TutorialSteps.Find(new System.Predicate<TutorialStep>(delegate (TutorialStep TS){
+		TutorialStep FoundStep= TutorialSteps.Find(delegate (TutorialStep TS){
 			return TS.TutorialStepName==TStepName;
-		}));
+		});
 
 		if(FoundStep!=null)
 			FoundStep.StepCompleted();

@@ -12,13 +12,13 @@ public class UIC_PrivateLifeBanner : MonoBehaviour {
 
 	void Awake () {
 		
-		PrivateLife.OnPrivateLifeStatusChange += new PrivateLife.PrivateLifeAction(HandleOnPrivateLifeStatusChange);
+		PrivateLife.OnPrivateLifeStatusChange += HandleOnPrivateLifeStatusChange;
 
 
 	}
 
 	void OnDestroy () {
-		PrivateLife.OnPrivateLifeStatusChange -= new PrivateLife.PrivateLifeAction(HandleOnPrivateLifeStatusChange);
+		PrivateLife.OnPrivateLifeStatusChange -= HandleOnPrivateLifeStatusChange;
 	}
 	
 	/// <summary>

@@ -9,13 +9,13 @@ public class UIC_QuestStatusController : MonoBehaviour {
 
 
 	void Awake () {
-		UIC_TireCard.OnTireEventSubmit += new UIC_TireCard.TireCardEventAction (UpdateQuestVizualizer);
+		UIC_TireCard.OnTireEventSubmit += UpdateQuestVizualizer;
 
 		SA_Singleton<GooglePlayQuests>.instance.OnQuestsLoaded += OnQuestsLoaded;
 	}
 
 	void OnDestroy () {
-		UIC_TireCard.OnTireEventSubmit -= new UIC_TireCard.TireCardEventAction (UpdateQuestVizualizer);
+		UIC_TireCard.OnTireEventSubmit -= UpdateQuestVizualizer;
 
 		SA_Singleton<GooglePlayQuests>.instance.OnQuestsLoaded -= OnQuestsLoaded;
 	}

@@ -18,14 +18,14 @@ public class UIC_Upgrade_Storage : MonoBehaviour
 
     void Awake()
     {
-        StoreBase.OnClickOpenStorePanel   += new StoreBase.StoreStoreAction(UpdateVizualData);
-        StoreBase.OnStoreUpgraded         += new StoreBase.StoreActionHandler(UpdateVizualData);
+        StoreBase.OnClickOpenStorePanel   += UpdateVizualData;
+        StoreBase.OnStoreUpgraded         += UpdateVizualData;
     }
 
     void OnDestroy()
     {
-        StoreBase.OnClickOpenStorePanel   -= new StoreBase.StoreStoreAction(UpdateVizualData);
-        StoreBase.OnStoreUpgraded         -= new StoreBase.StoreActionHandler(UpdateVizualData);
+        StoreBase.OnClickOpenStorePanel   -= UpdateVizualData;
+        StoreBase.OnStoreUpgraded         -= UpdateVizualData;
     }
 
     void UpdateVizualData(Store SData)

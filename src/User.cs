@@ -43,7 +43,7 @@ public class User : UserBase
 
         // The parameterless constructor, which XmlSerializer uses, does not subscribe to store
         // creation.
-        MC_Game.OnNewStoreCreationAcepted += new MC_Game.MenuStringAction(CreateNewStore); 
+        MC_Game.OnNewStoreCreationAcepted += CreateNewStore; 
     }
 
 	// vehicle stuffs
