@@ -84,8 +84,7 @@ public class MC_Game : MonoBehaviour
     {
         // FindObjectsOfType returns only active objects, so panels that are already disabled are
         // skipped.
-        Object[] temp = Object.FindObjectsOfType(typeof(Panels));
-        foreach (Panels panels in temp)
+        foreach (Panels panels in Object.FindObjectsOfType(typeof(Panels)))
         {
             panels.ClosePanel();
         }

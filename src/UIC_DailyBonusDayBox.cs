@@ -22,8 +22,7 @@ public class UIC_DailyBonusDayBox : MonoBehaviour {
         DeactivateDayBox();
         SecondsToNextBonusCountDown = SecondsToNextBonus;
         CountdownStarted = true;
-        TimeSpan ts = TimeSpan.FromSeconds(SecondsToNextBonus);
-        TitleText.text = ts.TotalMinutes.ToString() + " Min";
+        TitleText.text = TimeSpan.FromSeconds(SecondsToNextBonus).TotalMinutes.ToString() + " Min";
         TicketCountText.text = BonusTickets.ToString();
     }
 	

@@ -34,8 +34,7 @@ public class UIC_QuestStatusController : MonoBehaviour {
 
 			txt_QuestStatus.text = " " + CurrEnt + " / " + User.currentUser.ActiveGPQuest.TargetProgress + " ";
 
-			float currentQuest = (float)CurrEnt / User.currentUser.ActiveGPQuest.TargetProgress;
-			sb_QuestStatusBar.size = currentQuest;
+			sb_QuestStatusBar.size = (float)CurrEnt / User.currentUser.ActiveGPQuest.TargetProgress;
 		}
 		else {
 			Debug.Log ("UIC_QuestStatusController UpdateQuestVizualizer User.currentUser.ActiveGPQuest NULL");

@@ -258,22 +258,18 @@ public float VehicleConditionNormalized{
 		float conditionPercent = 1-(VehicleCondition/100); 
 		float newSellTime = (sPricePercent+conditionPercent);
 		float sellTimeInSeconds =Mathf.Clamp(SellTime_Max*newSellTime, SellTime_Min, SellTime_Max*10);
-		TimeSpan SellTimeSpan =TimeSpan.FromSeconds(sellTimeInSeconds);
-
-		return SellTimeSpan;	
+		return TimeSpan.FromSeconds(sellTimeInSeconds);
 	}
 	
 	public string getFormattedCalculateSellTimer(){
-		TimeSpan SellTimeSec = CalculateSellTimeSpan();
-		return GameSettings.FormattedTimer(SellTimeSec);
+		return GameSettings.FormattedTimer(CalculateSellTimeSpan());
 	}
 	public int getInstantSellEnergyValue(){
 		TimeSpan SellTimeSpan = CalculateSellTimeSpan();
 		// One VehicleInstantSellCost_Energy is charged per VehicleInstantSellCost_Minutes of sale
 		// time, truncated and clamped to 2..100. With 30 minutes, a 10-minute block and 5 energy,
 		// the cost is 15.
-		int val = (int)Mathf.Clamp((float)(SellTimeSpan.TotalMinutes/GameSettings.VehicleInstantSellCost_Minutes*GameSettings.VehicleInstantSellCost_Energy),2,100);
-		return val;
+		return (int)Mathf.Clamp((float)(SellTimeSpan.TotalMinutes/GameSettings.VehicleInstantSellCost_Minutes*GameSettings.VehicleInstantSellCost_Energy),2,100);
 	}
 
 	
@@ -362,45 +358,34 @@ public float VehicleConditionNormalized{
 	
 	public TimeSpan getVehiclePartDetachTimer(VehiclePart VP){		
 		TimeSpan VPareTime = VP.CalculateDetachTimeSpan();
-			
-		TimeSpan newVPareTime = new TimeSpan(); 
 		
 		// The vehicle multiplier is applied after the part's 3..300 s clamp, so 120 s × 1.5 gives
 		// 180 s and the result can go past 300 s.
-		newVPareTime=TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Detach));
-		
-		return newVPareTime;
+		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Detach));
 	}
 	
 	public string getFormattedVehiclePartDetachTimer(VehiclePart VP){
-		TimeSpan VPareTime = getVehiclePartDetachTimer(VP);
-		return GameSettings.FormattedTimer(VPareTime);
+		return GameSettings.FormattedTimer(getVehiclePartDetachTimer(VP));
 			
 	}
 
 	public TimeSpan getVehiclePartRepairTimer(VehiclePart VP){
 		TimeSpan VPareTime = VP.CalculateRepairTimeSpan();
-			
-		TimeSpan newVPareTime = new TimeSpan(); 
 		
-		newVPareTime=TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Repair));
-		return newVPareTime;
+		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Repair));
 	}
 	public string getFormattedVehiclePartRepairTimer(VehiclePart VP){
-		TimeSpan VPareTime = getVehiclePartRepairTimer(VP);
-		return GameSettings.FormattedTimer(VPareTime);
+		return GameSettings.FormattedTimer(getVehiclePartRepairTimer(VP));
 			
 	}
 
 	public TimeSpan getVehiclePartAttachingTimer(VehiclePart VP){
 		TimeSpan VPareTime = VP.CalculateAttachTimeSpan();
-		VPareTime = TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Attach));
-		return VPareTime;
+		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Attach));
 		
 	}
 	public string geFormattedtVehiclePartAttachTimer(VehiclePart VP){
-		TimeSpan VPareTime = getVehiclePartAttachingTimer(VP);
-		return GameSettings.FormattedTimer(VPareTime);
+		return GameSettings.FormattedTimer(getVehiclePartAttachingTimer(VP));
 			
 	}
 

@@ -251,37 +251,21 @@ public class VehiclePart
 	}
 	
 	public System.TimeSpan CalculateDetachTimeSpan(){
-		TimeSpan VehiclePartDetachSpan = new TimeSpan();
-			
-		
 		// Seconds are the missing condition × DetachTime × share. Condition 60, time 1.1 and share
 		// 50 give 40 × 1.1 × 0.5 = 22 s. A perfect part still takes the 3 s minimum.
 		float DetachSpan = ((100-VehiclePartCondition)* VehiclePartDetachTime*(VehiclePartProcentValue/100));
-		VehiclePartDetachSpan = TimeSpan.FromSeconds(Mathf.Clamp(DetachSpan,3,300));		
-		
-
-						
-		
-		return 	VehiclePartDetachSpan;
+		return TimeSpan.FromSeconds(Mathf.Clamp(DetachSpan,3,300));
 	}
 	public System.TimeSpan CalculateAttachTimeSpan(){
-		TimeSpan VehiclePartAttachedSpan = new TimeSpan();
-			
 		// Unlike detach and repair, a better condition takes longer, and the share is not used.
 		// Condition 80 with time 1.2 gives 96 s, clamped to 3..300.
-		VehiclePartAttachedSpan = TimeSpan.FromSeconds(Mathf.Clamp(((VehiclePartCondition)* VehiclePartAttachTime),3, 300));		
-			
-		return 	VehiclePartAttachedSpan;
+		return TimeSpan.FromSeconds(Mathf.Clamp(VehiclePartCondition* VehiclePartAttachTime,3, 300));
 	}
 	public System.TimeSpan CalculateRepairTimeSpan(){
-		TimeSpan VehiclePartRepairTime = new TimeSpan();
-			
 		// Repair has the same shape as detach: condition 70, time 1 and share 100 give 30 s,
 		// clamped to 3..300.
-		float RepairSpan=( (100-VehiclePartCondition) *this.VehiclePartRepairTime);
-		VehiclePartRepairTime = TimeSpan.FromSeconds(Mathf.Clamp((RepairSpan*(VehiclePartProcentValue/100)),3, 300));		
-						
-		return 	VehiclePartRepairTime;
+		float RepairSpan=( (100-VehiclePartCondition) *VehiclePartRepairTime);
+		return TimeSpan.FromSeconds(Mathf.Clamp(RepairSpan*(VehiclePartProcentValue/100),3, 300));
 	}
 
 
