@@ -57,9 +57,9 @@ public class P_StoreList : MonoBehaviour
             float BannerOffset = BannerOffset_Top * StoreListContainerRT.rect.height;                                           //Offset between the banners
             // Rows needed for two columns: 5 stores give (5+1)/2 = 3 rows. The integer division
             // already rounds down.
-            int LastColumn = Mathf.FloorToInt((User.currentUser.UserStores.Count + 1) / 2);    //Determines the if odd or even number -> column
+            int NumOfLines = Mathf.FloorToInt((User.currentUser.UserStores.Count + 1) / 2);    //Determines the if odd or even number -> column
             // Example: banner height 200 and offset 20 with 3 rows give a content height of 660.
-            float NewContainerHeight = (BannerHeight + BannerOffset) * LastColumn;              //Calculates the new height of the container
+            float NewContainerHeight = (BannerHeight + BannerOffset) * NumOfLines;              //Calculates the new height of the container
 
             // The content never shrinks below the visible container height.
             float clampedHeight = Mathf.Clamp(NewContainerHeight, StoreListContainerRT.rect.height, Mathf.Infinity);   //If new container height is smaller than the contrainers

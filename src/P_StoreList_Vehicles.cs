@@ -74,8 +74,8 @@ public class P_StoreList_Vehicles : MonoBehaviour
 
 			float BannerOffset = BannerOffset_Top * VehicleListContainerRT.rect.height;  			//Offset between the banners
 			// Rows needed for two columns: 5 vehicles give (5+1)/2 = 3 rows.
-			int LastColumn = Mathf.FloorToInt ((GC.BuyableVehicles.Count + 1) / 2); 		//Determines the if odd or even number -> column
-			float NewContainerHeight = (BannerHeight + BannerOffset) * LastColumn;          //Calculates the new height of the container
+			int NumOfLines = Mathf.FloorToInt ((GC.BuyableVehicles.Count + 1) / 2); 		//Determines the if odd or even number -> column
+			float NewContainerHeight = (BannerHeight + BannerOffset) * NumOfLines;          //Calculates the new height of the container
 
 			// The content never shrinks below the visible container height.
 			float clampedHeight = Mathf.Clamp (NewContainerHeight, VehicleListContainerRT.rect.height, Mathf.Infinity);   //If new container height is smaller than the contrainers

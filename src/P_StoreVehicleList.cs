@@ -106,8 +106,8 @@ public class P_StoreVehicleList : MonoBehaviour
             float VehicleBannerOffset_Height = DataListContainerRT.rect.height * BannerOffset_Top;
             // Rows needed for two columns, rounding up: 5 vehicles gives (5+1)/2 = 3 rows, 4 gives
             // 2.
-            int VehicleCount = Mathf.FloorToInt(((SData.StoreVehicles.Count + 1) / 2f));
-            float ContentHeightPixels = ((BannerHeight + VehicleBannerOffset_Height) * VehicleCount);
+            int NumOfLines = Mathf.FloorToInt((SData.StoreVehicles.Count + 1) / 2f);
+            float ContentHeightPixels = (BannerHeight + VehicleBannerOffset_Height) * NumOfLines;
             // The content never shrinks below the visible container height, so a short list still
             // fills the view.
             float finalHeight = Mathf.Clamp(ContentHeightPixels, DataListContainerRT.rect.height, Mathf.Infinity);

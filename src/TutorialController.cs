@@ -123,15 +123,15 @@ public class TutorialController : Panels {
 			// Only steps not yet saved as done get a banner.
 			if(!TS.checkPlayerPrefsStatus())
 			{
-				GameObject ri = Instantiate(TutorialStepPrefab);
-				ri.transform.SetParent(TutorialStepsContainer.transform);
+				GameObject TutorialStepBanner = Instantiate(TutorialStepPrefab);
+				TutorialStepBanner.transform.SetParent(TutorialStepsContainer.transform);
 				
-				RectTransform rit = ri.GetComponent<RectTransform>();
-				ri.GetComponent<UIC_TutorialStepBanner>().UpdateTutorialData(TS);
-				rit.offsetMin = new Vector2(0,0);;
-				rit.offsetMax = new Vector2(0,0);;
+				RectTransform TutorialStepBannerRT = TutorialStepBanner.GetComponent<RectTransform>();
+				TutorialStepBanner.GetComponent<UIC_TutorialStepBanner>().UpdateTutorialData(TS);
+				TutorialStepBannerRT.offsetMin = new Vector2(0,0);
+				TutorialStepBannerRT.offsetMax = new Vector2(0,0);
 				// SetParent keeps world scale, so local scale is reset to 1.
-				rit.localScale = new Vector3(1,1,1);
+				TutorialStepBannerRT.localScale = new Vector3(1,1,1);
 				newTutorialSteps++;
 			}
 		}

@@ -30,11 +30,11 @@ public class UIC_QuestStatusController : MonoBehaviour {
 		if (User.currentUser.ActiveGPQuest != null) {
 			// Clamping keeps the count and bar within the target, e.g. progress 12 of 10 shows "10
 			// / 10" and a full bar.
-			long CurrEnt = (long)Mathf.Clamp (User.currentUser.ActiveGPQuest.CurrentProgress, 0f, User.currentUser.ActiveGPQuest.TargetProgress);
+			long ClampedProgress = (long)Mathf.Clamp (User.currentUser.ActiveGPQuest.CurrentProgress, 0f, User.currentUser.ActiveGPQuest.TargetProgress);
 
-			txt_QuestStatus.text = " " + CurrEnt + " / " + User.currentUser.ActiveGPQuest.TargetProgress + " ";
+			txt_QuestStatus.text = " " + ClampedProgress + " / " + User.currentUser.ActiveGPQuest.TargetProgress + " ";
 
-			sb_QuestStatusBar.size = (float)CurrEnt / User.currentUser.ActiveGPQuest.TargetProgress;
+			sb_QuestStatusBar.size = (float)ClampedProgress / User.currentUser.ActiveGPQuest.TargetProgress;
 		}
 		else {
 			Debug.Log ("UIC_QuestStatusController UpdateQuestVizualizer User.currentUser.ActiveGPQuest NULL");

@@ -19,7 +19,7 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 
 	public GameObject VehicleFreeInfo;
 
-	private VehiclePart UpdateVehiclePart;
+	private VehiclePart WorkingVehiclePart;
 
 	/// <summary>
 	/// Hooks the vehicle's status event and the static sell event once per vehicle; the same
@@ -83,9 +83,9 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 		}
 		// The static sell handler is removed even when no vehicle is set.
 		VehicleBase.OnSellVehicle -= VehicleSellCompleted;
-		if(UpdateVehiclePart != null)
+		if(WorkingVehiclePart != null)
 		{
-			UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
+			WorkingVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
 		}
 
 	}
@@ -140,23 +140,23 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 			}
 		}
 
-		if(UpdateVehiclePart != null)
+		if(WorkingVehiclePart != null)
 		{
-			if(UpdateVehiclePart != vp)
+			if(WorkingVehiclePart != vp)
 			{
-				UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
+				WorkingVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
 
-				UpdateVehiclePart = vp;
-				if(UpdateVehiclePart != null)
-					UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
+				WorkingVehiclePart = vp;
+				if(WorkingVehiclePart != null)
+					WorkingVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
 
 				return;
 			}
 			else
 			{
 				// Removing before adding keeps one handler while the same part goes on working.
-				UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
-				UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
+				WorkingVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
+				WorkingVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
 
 				return;
 			}
@@ -164,8 +164,8 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 
 		if(vp != null)
 		{
-			UpdateVehiclePart = vp;
-			UpdateVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
+			WorkingVehiclePart = vp;
+			WorkingVehiclePart.OnVehiclePartStatusChange += UpdateVehiclePartVizual;
 		}
 
 	}
@@ -196,7 +196,7 @@ public class UIC_StoreVehicleBanner : MonoBehaviour, IPointerClickHandler {
 			}
 			else
 			{
-				UpdateVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
+				WorkingVehiclePart.OnVehiclePartStatusChange -= UpdateVehiclePartVizual;
 			}
 		}
 	}

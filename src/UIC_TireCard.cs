@@ -117,9 +117,9 @@ public class UIC_TireCard : MonoBehaviour, IPointerClickHandler {
 
 	void changeCardTireCount()
 	{
-		int CMG = Mathf.Clamp( User.currentUser.UserLevel, 1,100);
+		int ClampedUserLevel = Mathf.Clamp( User.currentUser.UserLevel, 1,100);
 
-		switch(CMG)
+		switch(ClampedUserLevel)
 		{
 		case 1:
 			CardTireCount = Random.Range(0,5);

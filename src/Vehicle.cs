@@ -195,11 +195,11 @@ public float VehicleConditionNormalized{
 	
 	public void StartSellVehicle(){
 		if(VehicleStatus == vehicleStatus.READY){
-			DateTime owStart =UnbiasedTime.Instance.Now();
+			DateTime StartTime =UnbiasedTime.Instance.Now();
 
 			// The duration comes from the current SellPrice, so CalculateSellPrice must run before
 			// this.
-			Countdown_VehicleSell = owStart.AddSeconds(CalculateSellTimeSpan().TotalSeconds);
+			Countdown_VehicleSell = StartTime.AddSeconds(CalculateSellTimeSpan().TotalSeconds);
 			GameSettings.WriteTimestamp(getVehiclePrefsName(), Countdown_VehicleSell);
 
 			CustomClassUpdate.OnUpdate += VehicleSellUpdate;
@@ -357,11 +357,11 @@ public float VehicleConditionNormalized{
 	
 	
 	public TimeSpan getVehiclePartDetachTimer(VehiclePart VP){		
-		TimeSpan VPareTime = VP.CalculateDetachTimeSpan();
+		TimeSpan VPartTime = VP.CalculateDetachTimeSpan();
 		
 		// The vehicle multiplier is applied after the part's 3..300 s clamp, so 120 s × 1.5 gives
 		// 180 s and the result can go past 300 s.
-		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Detach));
+		return TimeSpan.FromTicks((long)(VPartTime.Ticks*VehiclePartMultiplicator_Detach));
 	}
 	
 	public string getFormattedVehiclePartDetachTimer(VehiclePart VP){
@@ -370,9 +370,9 @@ public float VehicleConditionNormalized{
 	}
 
 	public TimeSpan getVehiclePartRepairTimer(VehiclePart VP){
-		TimeSpan VPareTime = VP.CalculateRepairTimeSpan();
+		TimeSpan VPartTime = VP.CalculateRepairTimeSpan();
 		
-		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Repair));
+		return TimeSpan.FromTicks((long)(VPartTime.Ticks*VehiclePartMultiplicator_Repair));
 	}
 	public string getFormattedVehiclePartRepairTimer(VehiclePart VP){
 		return GameSettings.FormattedTimer(getVehiclePartRepairTimer(VP));
@@ -380,11 +380,11 @@ public float VehicleConditionNormalized{
 	}
 
 	public TimeSpan getVehiclePartAttachingTimer(VehiclePart VP){
-		TimeSpan VPareTime = VP.CalculateAttachTimeSpan();
-		return TimeSpan.FromTicks((long)(VPareTime.Ticks*VehiclePartMultiplicator_Attach));
+		TimeSpan VPartTime = VP.CalculateAttachTimeSpan();
+		return TimeSpan.FromTicks((long)(VPartTime.Ticks*VehiclePartMultiplicator_Attach));
 		
 	}
-	public string geFormattedtVehiclePartAttachTimer(VehiclePart VP){
+	public string getFormattedVehiclePartAttachTimer(VehiclePart VP){
 		return GameSettings.FormattedTimer(getVehiclePartAttachingTimer(VP));
 			
 	}

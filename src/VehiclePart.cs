@@ -128,9 +128,9 @@ public class VehiclePart
 	public void StartRemovingFromVehicle() {		
 		if(VehiclePartStatus==vehiclePartStatus.ATTACHED){
 			VehiclePartStatus = vehiclePartStatus.DETACHING;
-			DateTime owStart =UnbiasedTime.Instance.Now();
+			DateTime StartTime =UnbiasedTime.Instance.Now();
 			// attachedToVehicle must be set. The duration is the vehicle-scaled detach time.
-			Countdown_VehiclePartDetaching = owStart.AddSeconds(attachedToVehicle.getVehiclePartDetachTimer(this).TotalSeconds);
+			Countdown_VehiclePartDetaching = StartTime.AddSeconds(attachedToVehicle.getVehiclePartDetachTimer(this).TotalSeconds);
 			// Detaching and repairing store their deadlines under the same key.
 			GameSettings.WriteTimestamp(getVehiclePartPrefsName(), Countdown_VehiclePartDetaching);
 			CustomClassUpdate.OnUpdate += VehiclePartUpdate;
@@ -147,8 +147,8 @@ public class VehiclePart
 		// clears that link.
 		if(VehiclePartStatus==vehiclePartStatus.DETACHED){
 			VehiclePartStatus = vehiclePartStatus.REPAIRING;
-			DateTime owStart =UnbiasedTime.Instance.Now();
-			Countdown_VehiclePartRepairing = owStart.AddSeconds(attachedToVehicle.getVehiclePartRepairTimer(this).TotalSeconds);
+			DateTime StartTime =UnbiasedTime.Instance.Now();
+			Countdown_VehiclePartRepairing = StartTime.AddSeconds(attachedToVehicle.getVehiclePartRepairTimer(this).TotalSeconds);
 			GameSettings.WriteTimestamp(getVehiclePartPrefsName(), Countdown_VehiclePartRepairing);
 			CustomClassUpdate.OnUpdate += VehiclePartUpdate;
 		}else{
