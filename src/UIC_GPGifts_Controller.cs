@@ -113,7 +113,7 @@ public class UIC_GPGifts_Controller : MonoBehaviour {
                 // With no stored value, the default "0" marks a first gift from this sender.
                 if(PlayerPrefs.GetString(r.sender,"0") == "0") { 
                    User.currentUser.UserTickets += TicketReward;
-                   PlayerPrefs.SetString(r.sender,string.Empty+UnbiasedTime.Instance.Now().Day+"."+ UnbiasedTime.Instance.Now().Month+"."+ UnbiasedTime.Instance.Now().Year+string.Empty);                  
+                   PlayerPrefs.SetString(r.sender,UnbiasedTime.Instance.Now().Day+"."+ UnbiasedTime.Instance.Now().Month+"."+ UnbiasedTime.Instance.Now().Year);                  
                    SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("GameStats", "Gift", "RequestAccepted");
                 }
                 else if(PlayerPrefs.GetString(r.sender,"0") != UnbiasedTime.Instance.Now().Day+"."+ UnbiasedTime.Instance.Now().Month+"."+ UnbiasedTime.Instance.Now().Year) { 

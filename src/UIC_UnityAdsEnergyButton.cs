@@ -33,7 +33,7 @@ public class UIC_UnityAdsEnergyButton : MonoBehaviour, IPointerClickHandler {
             
 			case ShowResult.Finished: {
 
-				User.currentUser.UserEnergy += 5;
+				User.currentUser.UserEnergy += GameSettings.Advertising_Energy_Bonus_Unity;
 				// Rechecks after 1 second so the button shows whether another video is ready.
 				Invoke("CheckUnityAds", 1.0f);
 

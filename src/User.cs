@@ -120,7 +120,7 @@ public class User : UserBase
             {
                 Store NewStore = new Store();
 
-                if (NewStoreName == string.Empty || NewStoreName == string.Empty)
+                if (NewStoreName == string.Empty)
                 {
                     int index = currentUser.UserStores.Count + 1;
                     NewStoreName = "Store_" + index;
